@@ -1,0 +1,47 @@
+using System.IO;
+
+internal sealed class BranchEntry
+{
+	private uint key;
+
+	private ushort index;
+
+	private byte flags;
+
+	private byte size;
+
+	public BranchEntry(Stream stream)
+	{
+		key = ByteHelper.akb(stream);
+		index = ByteHelper.akc(stream);
+		flags = ByteHelper.akd(stream);
+		size = ByteHelper.akd(stream);
+	}
+
+	public ushort GetIndex()
+	{
+		return index;
+	}
+
+	public byte GetFlags()
+	{
+		return flags;
+	}
+
+    public uint GetKey()
+    {
+        return key;
+    }
+
+    public byte GetSize()
+    {
+        return size;
+    }
+
+    public override string ToString()
+	{
+		return string.Format(StringTable.kl(-1747266560), GetKey().ToString(StringTable.kl(-1747266467)), GetIndex(), GetFlags());
+	}
+
+   
+}

@@ -1,0 +1,4 @@
+internal interface ITextSink
+{
+    void SetResult(string value);
+}

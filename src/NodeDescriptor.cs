@@ -1,0 +1,57 @@
+using System.IO;
+
+internal sealed class NodeDescriptor
+{
+	private byte type;
+
+	private byte branchCount;
+
+	private ushort[] strides;
+
+	private FileOffset offset;
+
+	private uint total;
+
+	private uint reserved;
+
+	private BranchEntry[] branches;
+
+	public NodeDescriptor(Stream stream)
+	{
+		type = ByteHelper.akd(stream);
+		branchCount = ByteHelper.akd(stream);
+		strides = new ushort[4];
+		for (int index = 0; index < strides.Length; index++)
+		{
+			strides[index] = ByteHelper.akc(stream);
+		}
+		offset = new FileOffset(stream);
+		total = ByteHelper.akb(stream);
+		reserved = ByteHelper.akb(stream);
+		branches = new BranchEntry[branchCount];
+		for (int index = 0; index < branches.Length; index++)
+		{
+			branches[index] = new BranchEntry(stream);
+		}
+	}
+
+	public FileOffset GetOffset()
+	{
+		return offset;
+	}
+
+	public uint GetTotal()
+	{
+		return total;
+	}
+
+	public BranchEntry[] GetBranches()
+	{
+		return branches;
+	}
+
+	public ushort[] GetStrides()
+	{
+		return strides;
+	}
+}

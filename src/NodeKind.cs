@@ -1,0 +1,5 @@
+internal enum NodeKind : int
+{
+    DataTree = 0,
+    SubNodeBTreeData = 1,
+}

@@ -1,0 +1,33 @@
+using System;
+using System.IO;
+
+internal sealed class ObjectRef
+{
+	private uint flags;
+
+	private Guid guid;
+
+	private NodeId node;
+
+	public ObjectRef(Stream stream)
+	{
+		flags = ByteHelper.akb(stream);
+		guid = ByteHelper.ake(stream);
+		node = new NodeId(stream);
+	}
+
+	public NodeId GetNode()
+	{
+		return node;
+	}
+
+	public Guid GetGuid()
+	{
+		return guid;
+	}
+
+	public override string ToString()
+	{
+		return string.Format(StringTable.kl(-1747266368), GetNode(), GetGuid());
+	}
+}

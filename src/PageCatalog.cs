@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+
+internal sealed class PageCatalog
+{
+	private BellaVio.PstFile file;
+	private ulong id;
+	private string name;
+
+	internal PageCatalog(ulong id, BellaVio.PstFile file)
+	{
+		SetId(id);
+		SetFile(file);
+		Load(id);
+	}
+
+	internal BellaVio.PstFile GetFile()
+	{
+		return file;
+	}
+
+	private void SetFile(BellaVio.PstFile file)
+	{
+		this.file = file;
+	}
+
+
+
+	internal ulong GetId()
+	{
+		return id;
+	}
+
+	private void SetId(ulong id)
+	{
+		this.id = id;
+	}
+
+
+
+	public string GetName()
+	{
+		return name;
+	}
+
+	private void SetName(string name)
+	{
+		this.name = name;
+	}
+
+
+
+	private void Load(ulong id)
+	{
+		IndexRecord[] records = GetFile().GetRecipientTable().ReadIndexRecords(id);
+		ReadRecords(records);
+	}
+
+	private void ReadRecords(IEnumerable<IndexRecord> records)
+	{
+		foreach (IndexRecord record in records)
+		{
+			IndexRecord current = record;
+
+			ushort kind = current.GetKind();
+			if (kind == 26)
+			{
+				SetName(ReadString(current.GetDataValue()));
+			}
+		}
+	}
+
+	private string ReadString(uint value)
+	{
+		string text = null;
+
+		byte[] data = ReadData(value);
+
+		if (data != null)
+		{
+			text = ByteHelper.we(GetFile(), data);
+		}
+
+		return text;
+	}
+
+	private byte[] ReadData(uint value)
+	{
+		byte[] data = null;
+
+		if (value > 0)
+		{
+			data = GetFile().GetBlockReader().uy(GetId(), value);
+		}
+
+		return data;
+	}
+}

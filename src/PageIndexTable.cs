@@ -1,0 +1,39 @@
+using System.IO;
+
+internal sealed class PageIndexTable
+{
+	private ushort entryCount;
+
+	private ushort firstEntry;
+
+	private ushort[] entries;
+
+	public PageIndexTable(Stream stream)
+	{
+		entryCount = ByteHelper.akc(stream);
+        firstEntry = ByteHelper.akc(stream);
+		entries = new ushort[entryCount + 1];
+
+		for(int index = 0; index < entries.Length; index++)
+		{
+			entries[index] = ByteHelper.akc(stream);
+		}
+	}
+
+	public ushort[] GetEntries()
+	{
+		return entries;
+	}
+
+	public ushort GetEntryCount()
+	{
+		return entryCount;
+	}
+
+    public ushort GetFirstEntry()
+    {
+        return firstEntry;
+    }
+
+
+}

@@ -1,0 +1,25 @@
+using System.IO;
+
+internal sealed class PageRecord
+{
+	private uint id;
+
+	private byte[] payload;
+
+	public PageRecord(Stream stream, int size)
+	{
+		id = ByteHelper.akb(stream);
+		stream.Seek(-4, SeekOrigin.Current);
+		payload = ByteHelper.wd(stream, size);
+	}
+
+	public uint GetId()
+	{
+		return id;
+	}
+
+	public byte[] GetPayload()
+	{
+		return payload;
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using System.IO;
+using BellaVio;
+
+/// <summary>
+/// Reads a 496-byte block plus its trailer. Files that are not indexed skip 4 leading bytes first.
+/// </summary>
+internal sealed class PstCompactHeader
+{
+    private byte[] data;
+    private PstPageTrailer trailer;
+
+    public PstCompactHeader(Stream input)
+    {
+        PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
+        if (!pstFile.IsIndexed())
+        {
+            input.Seek(sizeof(UInt32), SeekOrigin.Current);
+        }
+
+        data = ByteHelper.Store(input, sizeof(UInt32) * 124);
+        trailer = new PstPageTrailer(input);
+    }
+}

@@ -1,0 +1,18 @@
+using System.IO;
+using BellaVio;
+
+internal sealed class PstCompactHeaderTail
+{
+    byte[] padding;
+    PstPageTrailer trailer;
+    public PstCompactHeaderTail(Stream PstFileStream)
+    {
+        PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
+        if (file.IsIndexed() == false)
+        {
+            PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
+        }
+        this.padding = ByteHelper.wd(PstFileStream, 496);
+        this.trailer = new PstPageTrailer(PstFileStream);
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Text;
+using System.IO;
+using BellaVio;
+
+/// <summary>
+/// Indexed files have 4 padding bytes after the node id, which must be skipped before the two block
+/// ids.
+/// </summary>
+internal sealed class PstDescriptorEntry
+{
+    private NodeId nodeId;
+    private PstBlockId dataId;
+    private PstBlockId subId;
+    private NodeId parentNodeId;
+
+    public PstDescriptorEntry(Stream input)
+    {
+        PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
+
+        nodeId = new NodeId(input);
+        if (pstFile.IsIndexed())
+        {
+            input.Seek(sizeof(UInt32), System.IO.SeekOrigin.Current);
+        }
+
+        dataId = new PstBlockId(input);
+        subId = new PstBlockId(input);
+        parentNodeId = new NodeId(input);
+    }
+
+    public NodeId GetBlockIndex()
+    {
+        return nodeId;
+    }
+
+    public PstBlockId GetNodeIdValue()
+    {
+        return dataId;
+    }
+
+    /// <summary>
+    /// Returns the second block id read, not the parent node id.
+    /// </summary>
+    public PstBlockId GetParentId()
+    {
+        return subId;
+    }
+
+    public override string ToString()
+    {
+        return String.Format(StringTable.GetString(-1747259158), GetBlockIndex(), GetNodeIdValue());
+    }
+}

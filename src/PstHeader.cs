@@ -1,0 +1,105 @@
+using System.IO;
+using BellaVio;
+
+internal sealed class PstHeader
+{
+    uint magic;
+    uint partialCrc;
+    ushort clientMagic;
+    ushort version;
+    ushort clientVersion;
+    byte createPlatform;
+    byte accessPlatform;
+    PstBlockId nextPageRef;
+    uint uniqueValue;
+    NodeId[] nodeIds;
+    PstRootInfo rootInfo;
+    byte sentinel;
+    byte cryptMethod;
+    PstBlockId nextBlockRef;
+    uint fullCrc;
+    public PstHeader(Stream PstFileStream)
+    {
+        PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
+        this.magic = (uint)ByteHelper.akb(PstFileStream);
+        if (this.magic != 1313096225u)
+        {
+            throw new BadPstFileFormatException();
+        }
+        this.partialCrc = (uint)ByteHelper.akb(PstFileStream);
+        this.clientMagic = ByteHelper.akc(PstFileStream);
+        this.version = ByteHelper.akc(PstFileStream);
+        if (this.version == 36)
+        {
+            file.SetIndexed(true);
+            file.SetDirty(true);
+        }
+        else if (this.version == 23)
+        {
+            file.SetIndexed(true);
+        }
+        else if (this.version == 14 || this.version == 15)
+        {
+            file.SetIndexed(false);
+        }
+        else
+        {
+            throw new BadPstFileFormatException();
+        }
+        this.clientVersion = ByteHelper.akc(PstFileStream);
+        this.createPlatform = ByteHelper.akd(PstFileStream);
+        this.accessPlatform = ByteHelper.akd(PstFileStream);
+        if (file.IsIndexed())
+        {
+            PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
+            PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
+            PstFileStream.Seek(8, System.IO.SeekOrigin.Current);
+            this.nextPageRef = new PstBlockId(PstFileStream);
+            this.uniqueValue = (uint)ByteHelper.akb(PstFileStream);
+            this.nodeIds = new NodeId[32];
+            for (int i = 0; i < this.nodeIds.Length; i++)
+            {
+                this.nodeIds[i] = new NodeId(PstFileStream);
+            }
+            PstFileStream.Seek(8, System.IO.SeekOrigin.Current);
+            this.rootInfo = new PstRootInfo(PstFileStream);
+            PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
+            PstFileStream.Seek(128, System.IO.SeekOrigin.Current);
+            PstFileStream.Seek(128, System.IO.SeekOrigin.Current);
+            this.sentinel = ByteHelper.akd(PstFileStream);
+            this.cryptMethod = ByteHelper.akd(PstFileStream);
+            PstFileStream.Seek(2, System.IO.SeekOrigin.Current);
+            this.nextBlockRef = new PstBlockId(PstFileStream);
+            this.fullCrc = (uint)ByteHelper.akb(PstFileStream);
+            PstFileStream.Seek(36, System.IO.SeekOrigin.Current);
+        }
+        else
+        {
+            PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
+            PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
+            this.nextBlockRef = new PstBlockId(PstFileStream);
+            this.nextPageRef = new PstBlockId(PstFileStream);
+            this.uniqueValue = (uint)ByteHelper.akb(PstFileStream);
+            this.nodeIds = new NodeId[32];
+            for (int i = 0; i < this.nodeIds.Length; i++)
+            {
+                this.nodeIds[i] = new NodeId(PstFileStream);
+            }
+            this.rootInfo = new PstRootInfo(PstFileStream);
+            PstFileStream.Seek(128, System.IO.SeekOrigin.Current);
+            PstFileStream.Seek(128, System.IO.SeekOrigin.Current);
+            this.sentinel = ByteHelper.akd(PstFileStream);
+            this.cryptMethod = ByteHelper.akd(PstFileStream);
+            PstFileStream.Seek(2, System.IO.SeekOrigin.Current);
+            PstFileStream.Seek(48, System.IO.SeekOrigin.Current);
+        }
+    }
+    public PstRootInfo GetRootInfo()
+    {
+        return this.rootInfo;
+    }
+    public byte GetCryptMethod()
+    {
+        return this.cryptMethod;
+    }
+}

@@ -1,0 +1,25 @@
+using System.IO;
+using BellaVio;
+
+/// <summary>
+/// Reads a 496-byte header block followed by its page trailer.
+/// </summary>
+internal sealed class PstHeaderLoader
+{
+    private byte[] data;
+    private PstPageTrailer trailer;
+
+    public PstHeaderLoader(Stream input)
+    {            
+        PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
+        // Files that are not indexed have 4 extra bytes before the block, which must be skipped to
+        // keep the trailer aligned.
+        if (!pstFile.IsIndexed())
+        {
+            input.Seek(4, System.IO.SeekOrigin.Current);
+        }
+
+        data = ByteHelper.Store(input, 496);
+        trailer = new PstPageTrailer(input);
+    }
+}

@@ -1,0 +1,20 @@
+using System.IO;
+
+internal sealed class PstHeaderTail
+{
+    byte[] padding;
+    PstPageTrailer trailer;
+    public PstHeaderTail(Stream PstFileStream)
+    {
+        this.padding = ByteHelper.wd(PstFileStream, 496);
+        this.trailer = new PstPageTrailer(PstFileStream);
+    }
+    public byte[] GetPadding()
+    {
+        return this.padding;
+    }
+    public PstPageTrailer GetTrailer()
+    {
+        return this.trailer;
+    }
+}

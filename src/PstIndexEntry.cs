@@ -1,0 +1,35 @@
+using System.IO;
+using BellaVio;
+
+internal sealed class PstIndexEntry
+{
+    ulong key;
+    PstBlockId childRef;
+    public PstIndexEntry(Stream PstFileStream)
+    {
+        PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
+        if (file.IsIndexed() == true)
+        {
+            this.key = ByteHelper.wd(PstFileStream);
+        }
+        else
+        {
+            this.key = (uint)ByteHelper.akb(PstFileStream);
+        }
+        this.childRef = new PstBlockId(PstFileStream);
+    }
+    public ulong GetKey()
+    {
+        return key;
+    }
+    public NodeId GetNodeId()
+    {
+        uint value = (uint)this.key;
+        NodeId result = new NodeId(value);
+        return result;
+    }
+    public PstBlockId GetChildRef()
+    {
+        return this.childRef;
+    }
+}

@@ -1,0 +1,28 @@
+using System.IO;
+using BellaVio;
+
+internal sealed class PstIndexPage
+{
+    byte pageType;
+    byte pageTypeRepeat;
+    ushort entryCount;
+    PstIndexEntry[] entries;
+    PstNodeEntry trailer;
+    public PstIndexPage(Stream PstFileStream)
+    {
+        PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
+        this.pageType = ByteHelper.akd(PstFileStream);
+        this.pageTypeRepeat = ByteHelper.akd(PstFileStream);
+        this.entryCount = ByteHelper.akc(PstFileStream);
+        PstFileStream.Seek(4, SeekOrigin.Current);
+        this.entries = new PstIndexEntry[this.entryCount];
+        for (int i = 0; i < this.entries.Length; i++)
+        {
+            this.entries[i] = new PstIndexEntry(PstFileStream);
+        }
+        int paddingSize = this.entryCount * (file.IsIndexed() == true ? 16 : 8) + 8;
+        int paddingSize2 = ByteHelper.akf(PstFileStream, paddingSize);
+        PstFileStream.Seek(paddingSize2, SeekOrigin.Current);
+        this.trailer = new PstNodeEntry(PstFileStream);
+    }
+}

@@ -1,0 +1,50 @@
+using System.Text;
+using System.IO;
+using BellaVio;
+
+/// <summary>
+/// Reads two 16-bit fields, then a 32-bit value and a block id whose order depends on the file
+/// type.
+/// </summary>
+internal sealed class PstNodeEntry
+{
+    private ushort cref;
+    private ushort reserved;
+    private uint cNID;
+    private PstBlockId bidPrev;
+
+    public PstNodeEntry(Stream input)
+    {
+        PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
+        cref = ByteHelper.LoadUShort(input);
+        reserved = ByteHelper.LoadUShort(input);            
+
+        // Indexed files store cNID before the block id; other files store it after, so swapping
+        // these branches misreads both fields.
+        if (pstFile.IsIndexed())
+        {
+            cNID = ByteHelper.LoadUint(input);
+            bidPrev = new PstBlockId(input);
+        }
+        else
+        {
+            bidPrev = new PstBlockId(input);
+            cNID = ByteHelper.LoadUint(input);
+        }
+    }
+
+    public ushort GetKind()
+    {
+        return cref;
+    }
+
+    public PstBlockId GetNodeIdValue()
+    {
+        return bidPrev;
+    }
+    
+    public override string ToString()
+    {
+        return string.Format(StringTable.GetString(-1747259349), GetNodeIdValue(), GetKind());
+    }
+}

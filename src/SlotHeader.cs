@@ -1,0 +1,16 @@
+using System.IO;
+
+internal sealed class SlotHeader
+{
+	private ushort slotCount;
+
+	public SlotHeader(Stream stream)
+	{
+		slotCount = ByteHelper.akc(stream);
+	}
+
+	public ushort GetSlotCount()
+	{
+		return slotCount;
+	}
+}

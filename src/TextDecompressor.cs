@@ -1,0 +1,50 @@
+internal sealed class TextDecompressor : MultiDecoder, IBlockWriter
+{
+	private ITextSink sink;
+
+	public TextDecompressor()
+	{
+	}
+
+	public TextDecompressor(int algo)
+		: base(algo)
+	{
+	}
+
+	public void SetResultSink(ITextSink resultSink)
+	{
+		sink = resultSink;
+	}
+
+	public bool TryFeed(byte[] buffer, int nbytes, bool skip)
+	{
+		if (buffer == null || skip)
+			return false;
+
+		Feed(buffer, nbytes);
+		return IsDone;
+	}
+
+	public void Complete()
+	{
+		Finish();
+	}
+
+	public override void ReportResult(string matched)
+	{
+		if (sink != null)
+		{
+			sink.SetResult(matched);
+		}
+	}
+
+	public bool IsAscii(byte[] buffer, int nbytes)
+	{
+		for (int ctr = 0; ctr < nbytes; ctr++)
+		{
+			if ((0x80 & buffer[ctr]) != 0)
+				return false;
+		}
+		return true;
+	}
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// Holds one string value, which may be null.
+/// </summary>
+internal sealed class TextHolder
+{
+    private string text;
+
+    public TextHolder()
+    {
+    }
+    public string GetText()
+    {
+        return this.text;
+    }
+    public void SetText(string inlineBody)
+    {
+        this.text = inlineBody;
+    }        
+}
