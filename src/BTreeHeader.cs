@@ -14,11 +14,11 @@ internal sealed class BTreeHeader
 
 	public BTreeHeader(Stream stream)
 	{
-		rootPage = ByteHelper.akc(stream);
-		type = ByteHelper.akd(stream);
-		level = ByteHelper.akd(stream);
+		rootPage = ByteHelper.ReadUInt16(stream);
+		type = ByteHelper.ReadByte(stream);
+		level = ByteHelper.ReadByte(stream);
 		offset = new FileOffset(stream);
-		headerData = ByteHelper.wd(stream, 4);
+		headerData = ByteHelper.ReadBytes(stream, 4);
 	}
 
 	public ushort GetRootPage()

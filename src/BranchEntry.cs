@@ -12,10 +12,10 @@ internal sealed class BranchEntry
 
 	public BranchEntry(Stream stream)
 	{
-		key = ByteHelper.akb(stream);
-		index = ByteHelper.akc(stream);
-		flags = ByteHelper.akd(stream);
-		size = ByteHelper.akd(stream);
+		key = ByteHelper.ReadUInt32(stream);
+		index = ByteHelper.ReadUInt16(stream);
+		flags = ByteHelper.ReadByte(stream);
+		size = ByteHelper.ReadByte(stream);
 	}
 
 	public ushort GetIndex()
@@ -40,7 +40,7 @@ internal sealed class BranchEntry
 
     public override string ToString()
 	{
-		return string.Format(StringTable.kl(-1747266560), GetKey().ToString(StringTable.kl(-1747266467)), GetIndex(), GetFlags());
+		return string.Format(StringTable.GetString(-1747266560), GetKey().ToString(StringTable.GetString(-1747266467)), GetIndex(), GetFlags());
 	}
 
    

@@ -43,7 +43,7 @@ internal sealed class DenseDecoder : DecoderBase
 		hu[2] = 0x11101022;
 		hu[3] = 0x13111011;
 		hu[4] = 0x00001113;
-		hw = StringTable.DecodeString(-1747265968);
+		hw = StringTable.GetString(-1747265968);
 		hv = 6;
 	}
 

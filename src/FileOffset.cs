@@ -6,7 +6,7 @@ internal sealed class FileOffset
 
 	public FileOffset(Stream stream)
 	{
-        value = ByteHelper.akb(stream);
+        value = ByteHelper.ReadUInt32(stream);
 	}
 
 	public FileOffset(uint value)
@@ -31,6 +31,6 @@ internal sealed class FileOffset
 
 	public override string ToString()
 	{
-		return StringTable.kl(-1747266476) + value.ToString(StringTable.kl(-1747266467));
+		return StringTable.GetString(-1747266476) + value.ToString(StringTable.GetString(-1747266467));
 	}
 }

@@ -45,7 +45,7 @@ internal sealed class FixedDecoder : DecoderBase
 		hu[4] = 0x15558867;
 		hu[5] = 0x55111555;
 		hu[6] = 0x00151555;
-		hw = StringTable.DecodeString(-1747265880);
+		hw = StringTable.GetString(-1747265880);
 		hv = 6;
 	}
 
@@ -54,12 +54,12 @@ internal sealed class FixedDecoder : DecoderBase
 		return ht;
 	}
 
-	public override int[] GetKeys()
+	public override int[] GetCodes()
 	{
 		return hu;
 	}
 
-	public override int GetVariant()
+	public override int GetCodeCount()
 	{
 		return hv;
 	}

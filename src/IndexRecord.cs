@@ -10,9 +10,9 @@ internal sealed class IndexRecord
 
 	public IndexRecord(Stream stream)
 	{
-		kind = ByteHelper.akc(stream);
-		flags = ByteHelper.akc(stream);
-		dataValue = ByteHelper.akb(stream);
+		kind = ByteHelper.ReadUInt16(stream);
+		flags = ByteHelper.ReadUInt16(stream);
+		dataValue = ByteHelper.ReadUInt32(stream);
 	}
 
 	public NodeId GetNodeId()
@@ -42,6 +42,6 @@ internal sealed class IndexRecord
 
     public override string ToString()
 	{
-		return string.Format(StringTable.kl(-1747266491), kind.ToString(StringTable.kl(-1747266542)), flags.ToString(StringTable.kl(-1747266542)), dataValue.ToString(StringTable.kl(-1747266533)));
+		return string.Format(StringTable.GetString(-1747266491), kind.ToString(StringTable.GetString(-1747266542)), flags.ToString(StringTable.GetString(-1747266542)), dataValue.ToString(StringTable.GetString(-1747266533)));
 	}
 }

@@ -6,14 +6,14 @@ internal sealed class LeafEntry
 
 	public LeafEntry(PageStream stream)
 	{
-		key = ByteHelper.akb(stream.je());
-		if (stream.agn().IsIndexed())
+		key = ByteHelper.ReadUInt32(stream.GetStream());
+		if (stream.GetPstFile().IsIndexed())
 		{
-			value = ByteHelper.akb(stream.je());
+			value = ByteHelper.ReadUInt32(stream.GetStream());
 		}
 		else
 		{
-			key = ByteHelper.akc(stream.je());
+			key = ByteHelper.ReadUInt16(stream.GetStream());
 		}
 	}
 

@@ -9,7 +9,7 @@ internal sealed class LinkEntry
 	public LinkEntry(Stream stream)
 	{
 		nodeId = new NodeId(stream);
-		value = ByteHelper.akb(stream);
+		value = ByteHelper.ReadUInt32(stream);
 	}
 
 	public NodeId GetNodeId()

@@ -30,7 +30,7 @@ internal sealed class LzssReader : IDisposable
 
 	static LzssReader()
 	{
-		signature = System.Text.Encoding.ASCII.GetBytes(StringTable.DecodeString(-1747256320).Replace(StringTable.DecodeString(-1747256035), StringTable.DecodeString(-1747256056)).Replace(StringTable.DecodeString(-1747255824), StringTable.DecodeString(-1747255809)).Replace(StringTable.DecodeString(-1747255833), StringTable.DecodeString(-1747255854)));
+		signature = System.Text.Encoding.ASCII.GetBytes(StringTable.GetString(-1747256320).Replace(StringTable.GetString(-1747256035), StringTable.GetString(-1747256056)).Replace(StringTable.GetString(-1747255824), StringTable.GetString(-1747255809)).Replace(StringTable.GetString(-1747255833), StringTable.GetString(-1747255854)));
 	}
 
 	public uint GetDataLength()
@@ -65,7 +65,7 @@ internal sealed class LzssReader : IDisposable
 			return false;
 		}
 
-		throw new InvalidDataException(StringTable.DecodeString(-1747255846));
+		throw new InvalidDataException(StringTable.GetString(-1747255846));
 	}
 
 	public uint GetChecksum()
@@ -219,7 +219,7 @@ internal sealed class LzssReader : IDisposable
 
 		public override string ToString()
 		{
-			return String.Format(StringTable.DecodeString(-1747256284), Offset, Length);
+			return String.Format(StringTable.GetString(-1747256284), Offset, Length);
 		}
 	}
 }

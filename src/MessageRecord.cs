@@ -45,6 +45,6 @@ internal sealed class MessageRecord
 
 	public override string ToString()
 	{
-		return string.Format(StringTable.DecodeString(-1747259256), GetOffset().ToString(StringTable.DecodeString(-1747259032)), GetFirstRef(), GetSecondRef());
+		return string.Format(StringTable.GetString(-1747259256), GetOffset().ToString(StringTable.GetString(-1747259032)), GetFirstRef(), GetSecondRef());
 	}
 }

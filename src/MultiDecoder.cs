@@ -257,12 +257,12 @@ internal abstract class MultiDecoder
 
 		if (activeCount == 2)
 		{
-			if (decoders[decoderMap[0]].GetLabel() == StringTable.DecodeString(-1747265991))
+			if (decoders[decoderMap[0]].GetLabel() == StringTable.GetString(-1747265991))
 			{
 				ReportResult(decoders[decoderMap[1]].GetLabel());
 				IsDone = true;
 			}
-			else if (decoders[decoderMap[1]].GetLabel() == StringTable.DecodeString(-1747265991))
+			else if (decoders[decoderMap[1]].GetLabel() == StringTable.GetString(-1747265991))
 			{
 				ReportResult(decoders[decoderMap[0]].GetLabel());
 				IsDone = true;
@@ -288,7 +288,7 @@ internal abstract class MultiDecoder
 			if (scorers[decoderMap[n]] != null)
 				target2++;
 
-			if (!decoders[decoderMap[n]].IsTerminal() && !(decoders[decoderMap[n]].GetLabel() == StringTable.DecodeString(-1747265991)))
+			if (!decoders[decoderMap[n]].IsTerminal() && !(decoders[decoderMap[n]].GetLabel() == StringTable.GetString(-1747265991)))
 				target1++;
 		}
 
@@ -307,7 +307,7 @@ internal abstract class MultiDecoder
 
 					for (n = 0; n < activeCount; n++)
 					{
-						if (scorers[decoderMap[n]] != null && !(decoders[decoderMap[n]].GetLabel() == StringTable.DecodeString(-1747265930)))
+						if (scorers[decoderMap[n]] != null && !(decoders[decoderMap[n]].GetLabel() == StringTable.GetString(-1747265930)))
 						{
 							Scorer scorer = scorers[decoderMap[n]];
 							float dist = analyzer.WeightedDistance(scorer.GetDistribution(), scorer.GetDistributionWeight(), scorer.GetSecondaryDistribution(), scorer.GetSecondaryWeight());
@@ -334,7 +334,7 @@ internal abstract class MultiDecoder
 	{
 		if (activeCount <= 0)
 		{
-			return new string[] { StringTable.DecodeString(-1747265825) };
+			return new string[] { StringTable.GetString(-1747265825) };
 		}
 
 		string[] ret = new string[activeCount];

@@ -18,16 +18,16 @@ internal sealed class NodeDescriptor
 
 	public NodeDescriptor(Stream stream)
 	{
-		type = ByteHelper.akd(stream);
-		branchCount = ByteHelper.akd(stream);
+		type = ByteHelper.ReadByte(stream);
+		branchCount = ByteHelper.ReadByte(stream);
 		strides = new ushort[4];
 		for (int index = 0; index < strides.Length; index++)
 		{
-			strides[index] = ByteHelper.akc(stream);
+			strides[index] = ByteHelper.ReadUInt16(stream);
 		}
 		offset = new FileOffset(stream);
-		total = ByteHelper.akb(stream);
-		reserved = ByteHelper.akb(stream);
+		total = ByteHelper.ReadUInt32(stream);
+		reserved = ByteHelper.ReadUInt32(stream);
 		branches = new BranchEntry[branchCount];
 		for (int index = 0; index < branches.Length; index++)
 		{

@@ -5,7 +5,7 @@ internal sealed class NodeId
     uint value;
     public NodeId(Stream PstFileStream)
     {
-        this.value = (uint)ByteHelper.akb(PstFileStream);
+        this.value = (uint)ByteHelper.ReadUInt32(PstFileStream);
     }
     public NodeId(uint dwBackPtr)
     {

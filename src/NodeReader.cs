@@ -27,7 +27,7 @@ internal sealed class NodeReader
 	{
 		NodeData nodeData = null;
 
-		PstBlockStream[] blocks = GetFile().GetNodeIndex().aas(record.agk(), NodeKind.DataTree);
+		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeValues(record.GetFirstRef(), NodeKind.DataTree);
 
 		if (blocks != null)
 		{
@@ -60,7 +60,7 @@ internal sealed class NodeReader
 			}
 			else
 			{
-				nodeData.SetSecondary(ReadSubNodeRecords(record.it(), descriptor));
+				nodeData.SetSecondary(ReadSubNodeRecords(record.GetSecondRef(), descriptor));
 			}
 		}
 
@@ -72,7 +72,7 @@ internal sealed class NodeReader
 
 	private PageRecord[] ReadSubNodeRecords(PstBlockId blockId, NodeDescriptor descriptor)
 	{
-		PstBlockStream[] blocks = GetFile().GetNodeIndex().aas(blockId, NodeKind.SubNodeBTreeData);
+		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeValues(blockId, NodeKind.SubNodeBTreeData);
 		return ReadRecords(descriptor, blocks);
 	}
 
@@ -84,7 +84,7 @@ internal sealed class NodeReader
 	{
 		NodeData nodeData = null;
 
-		PstBlockStream[] blocks = GetFile().GetNodeIndex().alk(nodeId);
+		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNode(nodeId);
 
 		if (blocks != null)
 		{
@@ -124,8 +124,8 @@ internal sealed class NodeReader
 
 	private PageRecord[] ReadChildRecords(ulong nodeId, NodeDescriptor descriptor)
 	{
-		PstDescriptorEntry entry = GetFile().GetNodeIndex().alj(nodeId);
-		PstBlockStream[] blocks = GetFile().GetNodeIndex().aas(entry.GetParentId(), (ulong)descriptor.GetTotal());
+		PstDescriptorEntry entry = GetFile().GetNodeIndex().FindNode(nodeId);
+		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeBlocks(entry.GetParentId(), (ulong)descriptor.GetTotal());
 		return ReadRecords(descriptor, blocks);
 	}
 
@@ -140,7 +140,7 @@ internal sealed class NodeReader
 
 		for(int blockIndex = 0; blockIndex < blocks.Length; blockIndex++)
 		{
-			Stream stream = ByteHelper.wd(blocks[blockIndex].GetData());
+			Stream stream = ByteHelper.Store(blocks[blockIndex].GetData());
 
 			int count = (int)(stream.Length / (long)stride);
 
@@ -160,7 +160,7 @@ internal sealed class NodeReader
 	{
 
         byte[] data = ReadBlockData(blocks, new FileOffset(descriptor.GetTotal()));
-        Stream stream = ByteHelper.wd(data);
+        Stream stream = ByteHelper.Store(data);
 
 	    int stride = descriptor.GetStrides()[3];
 		int count = (int)(stream.Length/stride);
@@ -178,7 +178,7 @@ internal sealed class NodeReader
 	private LeafEntry FindLeafEntry(PstBlockStream[] blocks, FileOffset offset, byte level, uint key)
 	{
 		byte[] data = ReadBlockData(blocks, offset);
-		Stream stream = ByteHelper.wd(data);
+		Stream stream = ByteHelper.Store(data);
 
 		PageStream pageStream = new PageStream(stream, GetFile());
 
@@ -227,7 +227,7 @@ internal sealed class NodeReader
 	private NodeDescriptor ReadDescriptor(PstBlockStream[] blocks, BTreeHeader header)
 	{
 		byte[] data = ReadBlockData(blocks, header.GetOffset());
-		Stream stream = ByteHelper.wd(data);
+		Stream stream = ByteHelper.Store(data);
 
 		NodeDescriptor descriptor = new NodeDescriptor(stream);
 
@@ -236,14 +236,14 @@ internal sealed class NodeReader
 
 	public IndexRecord[] ReadIndexRecords(PstBlockId blockId)
 	{
-		PstBlockStream[] blocks = GetFile().GetNodeIndex().aas(blockId, NodeKind.DataTree);
+		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeValues(blockId, NodeKind.DataTree);
 
 		return ReadIndexRecords(blocks);
 	}
 
 	public IndexRecord[] ReadIndexRecords(ulong nodeId)
 	{
-		PstBlockStream[] blocks = GetFile().GetNodeIndex().alk(nodeId);
+		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNode(nodeId);
 
 		return ReadIndexRecords(blocks);
 	}
@@ -266,7 +266,7 @@ internal sealed class NodeReader
 	private void CollectIndexRecords(PstBlockStream[] blocks, FileOffset offset, byte level, ref List<IndexRecord> records)
 	{
 		byte[] data = ReadBlockData(blocks, offset);
-		Stream stream = ByteHelper.wd(data);
+		Stream stream = ByteHelper.Store(data);
 
 		if(level == 0)
 		{
@@ -289,7 +289,7 @@ internal sealed class NodeReader
 	private PageReader ReadPage(PstBlockStream[] blocks, FileOffset offset)
 	{
 		byte[] data = ReadBlockData(blocks, offset);
-		Stream stream = ByteHelper.wd(data);
+		Stream stream = ByteHelper.Store(data);
 
 		PageReader page = new PageReader(stream);
 
@@ -299,7 +299,7 @@ internal sealed class NodeReader
 	private BTreeHeader ReadHeader(PstBlockStream[] blocks)
 	{
 		PstBlockStream block = blocks[0];
-		Stream stream = ByteHelper.wd(block.GetData());
+		Stream stream = ByteHelper.Store(block.GetData());
 
 		BTreeHeader header = new BTreeHeader(stream);
 
@@ -327,9 +327,9 @@ internal sealed class NodeReader
 		block = blocks[pageIndex];
 
 
-		Stream stream = ByteHelper.wd(block.GetData());
+		Stream stream = ByteHelper.Store(block.GetData());
 
-		ushort tableOffset = ByteHelper.akc(stream);
+		ushort tableOffset = ByteHelper.ReadUInt16(stream);
 		if(tableOffset >= stream.Length)
 		{
 			throw new InvalidDataException();
@@ -352,7 +352,7 @@ internal sealed class NodeReader
 		}
 
 		stream.Seek(start, SeekOrigin.Begin);
-		data = ByteHelper.wd(stream, length);
+		data = ByteHelper.ReadBytes(stream, length);
 
 		return data;
 	}

@@ -11,7 +11,7 @@ internal sealed class ObjectRef
 
 	public ObjectRef(Stream stream)
 	{
-		flags = ByteHelper.akb(stream);
+		flags = ByteHelper.ReadUInt32(stream);
 		guid = ByteHelper.ake(stream);
 		node = new NodeId(stream);
 	}
@@ -28,6 +28,6 @@ internal sealed class ObjectRef
 
 	public override string ToString()
 	{
-		return string.Format(StringTable.kl(-1747266368), GetNode(), GetGuid());
+		return string.Format(StringTable.GetString(-1747266368), GetNode(), GetGuid());
 	}
 }

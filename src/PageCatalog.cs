@@ -77,7 +77,7 @@ internal sealed class PageCatalog
 
 		if (data != null)
 		{
-			text = ByteHelper.we(GetFile(), data);
+			text = ByteHelper.Store(GetFile(), data);
 		}
 
 		return text;
@@ -89,7 +89,7 @@ internal sealed class PageCatalog
 
 		if (value > 0)
 		{
-			data = GetFile().GetBlockReader().uy(GetId(), value);
+			data = GetFile().GetBlockReader().ReadBlock(GetId(), value);
 		}
 
 		return data;

@@ -8,8 +8,8 @@ internal sealed class PageHeader
 
 	public PageHeader(Stream stream)
 	{
-		flags = ByteHelper.akc(stream);
-        data = ByteHelper.wd(stream, 64);
+		flags = ByteHelper.ReadUInt16(stream);
+        data = ByteHelper.ReadBytes(stream, 64);
 	}
 
 	public ushort GetPageFlags()

@@ -10,13 +10,13 @@ internal sealed class PageIndexTable
 
 	public PageIndexTable(Stream stream)
 	{
-		entryCount = ByteHelper.akc(stream);
-        firstEntry = ByteHelper.akc(stream);
+		entryCount = ByteHelper.ReadUInt16(stream);
+        firstEntry = ByteHelper.ReadUInt16(stream);
 		entries = new ushort[entryCount + 1];
 
 		for(int index = 0; index < entries.Length; index++)
 		{
-			entries[index] = ByteHelper.akc(stream);
+			entries[index] = ByteHelper.ReadUInt16(stream);
 		}
 	}
 

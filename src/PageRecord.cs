@@ -8,9 +8,9 @@ internal sealed class PageRecord
 
 	public PageRecord(Stream stream, int size)
 	{
-		id = ByteHelper.akb(stream);
+		id = ByteHelper.ReadUInt32(stream);
 		stream.Seek(-4, SeekOrigin.Current);
-		payload = ByteHelper.wd(stream, size);
+		payload = ByteHelper.ReadBytes(stream, size);
 	}
 
 	public uint GetId()

@@ -18,12 +18,12 @@ internal sealed class PstBTreeHeader
     public PstBTreeHeader(Stream input)
     {
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
-        level = ByteHelper.LoadByte(input);
-        entryCount = ByteHelper.LoadByte(input);
+        level = ByteHelper.ReadByte(input);
+        entryCount = ByteHelper.ReadByte(input);
 
         input.Seek(2, System.IO.SeekOrigin.Current);
 
-        reserved = ByteHelper.LoadUint(input);
+        reserved = ByteHelper.ReadUInt32(input);
 
         entries = new PstPackedIndex[(int)entryCount];
         for (int index = 0; index < entries.Length; index++)

@@ -17,20 +17,20 @@ internal sealed class PstBTreePage
         {
             using (MemoryStream temp = new MemoryStream((int)cluster.GetExtendedSize()))
             {
-                byte[] buffer = ByteHelper.wd(PstFileStream, (int)cluster.GetSize());
-                ByteHelper.wd(buffer, temp);
+                byte[] buffer = ByteHelper.ReadBytes(PstFileStream, (int)cluster.GetSize());
+                ByteHelper.Inflate(buffer, temp);
                 PstFileRegistry.Instance.Register(temp, file);
                 this.ReadEntries(temp);
                 PstFileRegistry.Instance.Unregister(temp);
             }
-            int paddingSize = ByteHelper.akf(PstFileStream, (int)cluster.GetSize());
+            int paddingSize = ByteHelper.GetPadding(PstFileStream, (int)cluster.GetSize());
             PstFileStream.Seek(paddingSize, System.IO.SeekOrigin.Current);
         }
         else
         {
-            this.pageType = ByteHelper.akd(PstFileStream);
-            this.level = ByteHelper.akd(PstFileStream);
-            this.entryCount = ByteHelper.akc(PstFileStream);
+            this.pageType = ByteHelper.ReadByte(PstFileStream);
+            this.level = ByteHelper.ReadByte(PstFileStream);
+            this.entryCount = ByteHelper.ReadUInt16(PstFileStream);
             {
                 if (file.IsIndexed())
                 {
@@ -45,7 +45,7 @@ internal sealed class PstBTreePage
                     this.leafEntries[i] = new MessageRecord(PstFileStream);
                 }
                 int paddingSize = this.entryCount * (file.IsIndexed() == true ? 24 : 12) + (file.IsIndexed() == true ? 8 : 4);
-                int paddingSize2 = ByteHelper.akf(PstFileStream, paddingSize);
+                int paddingSize2 = ByteHelper.GetPadding(PstFileStream, paddingSize);
                 PstFileStream.Seek(paddingSize2, System.IO.SeekOrigin.Current);
             }
             else if (this.level == 1)
@@ -56,7 +56,7 @@ internal sealed class PstBTreePage
                     this.indexEntries[i] = new PstIndexEntry(PstFileStream);
                 }
                 int paddingSize = this.entryCount * (file.IsIndexed() == true ? 16 : 8) + (file.IsIndexed() == true ? 8 : 4);
-                int paddingSize2 = ByteHelper.akf(PstFileStream, paddingSize);
+                int paddingSize2 = ByteHelper.GetPadding(PstFileStream, paddingSize);
                 PstFileStream.Seek(paddingSize2, System.IO.SeekOrigin.Current);
             }
         }
@@ -66,9 +66,9 @@ internal sealed class PstBTreePage
     {
         PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
 
-        this.pageType = ByteHelper.akd(PstFileStream);
-        this.level = ByteHelper.akd(PstFileStream);
-        this.entryCount = ByteHelper.akc(PstFileStream);
+        this.pageType = ByteHelper.ReadByte(PstFileStream);
+        this.level = ByteHelper.ReadByte(PstFileStream);
+        this.entryCount = ByteHelper.ReadUInt16(PstFileStream);
         {
             if (file.IsIndexed())
             {

@@ -19,15 +19,15 @@ internal sealed class PstBlockDescriptor
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
 
         blockRef = new PstNodeAddress(input);
-        size = ByteHelper.LoadUShort(input);
+        size = ByteHelper.ReadUInt16(input);
 
         // Only dirty files carry the extra 16-bit size between size and flags.
         if (pstFile.IsDirty())
         {
-            extendedSize = ByteHelper.LoadUShort(input);
+            extendedSize = ByteHelper.ReadUInt16(input);
         }
 
-        flags = ByteHelper.LoadUShort(input);
+        flags = ByteHelper.ReadUInt16(input);
     }
 
     public PstNodeAddress GetBlockRef()

@@ -14,11 +14,11 @@ internal sealed class PstBlockId
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
         if (pstFile.IsIndexed())
         {
-            raw = ByteHelper.Store(input);
+            raw = ByteHelper.ReadUInt64(input);
         }
         else
         {
-            raw = ByteHelper.LoadUint(input);
+            raw = ByteHelper.ReadUInt32(input);
         }
     }
 

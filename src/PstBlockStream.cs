@@ -60,10 +60,10 @@ internal sealed class PstBlockStream
         // sequential parsing.
         long currentPos = input.Position;
         input.Seek(pos, System.IO.SeekOrigin.Begin);
-        byte[] block = ByteHelper.Store(stream, (int)bref.GetSize());
+        byte[] block = ByteHelper.ReadBytes(stream, (int)bref.GetSize());
         if (bref.HasExtendedSize())
         {
-            block = ByteHelper.Store(block, (int)bref.GetExtendedSize());
+            block = ByteHelper.Inflate(block, (int)bref.GetExtendedSize());
         }
         input.Seek(currentPos, System.IO.SeekOrigin.Begin);
         return block;

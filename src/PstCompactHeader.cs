@@ -18,7 +18,7 @@ internal sealed class PstCompactHeader
             input.Seek(sizeof(UInt32), SeekOrigin.Current);
         }
 
-        data = ByteHelper.Store(input, sizeof(UInt32) * 124);
+        data = ByteHelper.ReadBytes(input, sizeof(UInt32) * 124);
         trailer = new PstPageTrailer(input);
     }
 }

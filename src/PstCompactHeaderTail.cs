@@ -12,7 +12,7 @@ internal sealed class PstCompactHeaderTail
         {
             PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
         }
-        this.padding = ByteHelper.wd(PstFileStream, 496);
+        this.padding = ByteHelper.ReadBytes(PstFileStream, 496);
         this.trailer = new PstPageTrailer(PstFileStream);
     }
 }

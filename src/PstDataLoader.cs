@@ -106,7 +106,7 @@ internal sealed class PstDataLoader
         if (subnodeIdentifier.GetRawValue() != 0)
         {
             MessageRecord record = this.FindNodeRecord(subnodeIdentifier, nodeIdentifier);
-            result = this.ReadNodeValues(record.agk(), NodeKind.DataTree);
+            result = this.ReadNodeValues(record.GetFirstRef(), NodeKind.DataTree);
         }
         return result;
     }
@@ -131,7 +131,7 @@ internal sealed class PstDataLoader
         for (int i = 0; i < page.GetLeafEntries().Length; i++)
         {
             MessageRecord record = page.GetLeafEntries()[i];
-            if (nodeIdentifier == record.agj().GetValue())
+            if (nodeIdentifier == record.ToPageRef().GetValue())
             {
                 return record;
             }
@@ -189,7 +189,7 @@ internal sealed class PstDataLoader
                     result = new PstBlockStream[1];
                     result[0] = this.ReadBlock(leaf);
                 }
-                else if (blockType == NodeKind.Data)
+                else if (blockType == NodeKind.DataTree)
                 {
                     PropertyTable block = this.ReadTable(leaf);
                     List<PstBlockStream> tempList = new List<PstBlockStream>();
@@ -202,10 +202,10 @@ internal sealed class PstDataLoader
                     List<PstBlockStream> tempList = new List<PstBlockStream>();
                     foreach (MessageRecord item in records)
                     {
-                        PstBlockStream[] buffer = this.ReadNodeValues(item.agk(), NodeKind.DataTree);
+                        PstBlockStream[] buffer = this.ReadNodeValues(item.GetFirstRef(), NodeKind.DataTree);
                         if (buffer == null)
                         {
-                            buffer = this.ReadNodeValues(new PstBlockId(item.agk().GetRawValue() - 1), NodeKind.DataTree);
+                            buffer = this.ReadNodeValues(new PstBlockId(item.GetFirstRef().GetRawValue() - 1), NodeKind.DataTree);
                         }
                         tempList.AddRange(buffer);
                     }
@@ -220,20 +220,20 @@ internal sealed class PstDataLoader
 
     void CollectBlocks(PropertyTable block, ref List<PstBlockStream> l)
     {
-        if (block.jb() == 1)
+        if (block.GetFormatRevision() == 1)
         {
-            for (int i = 0; i < block.agl().Length; i++)
+            for (int i = 0; i < block.GetEntries().Length; i++)
             {
-                PstBlockDescriptor leaf = this.FindBlock(block.agl()[i].GetRawValue());
+                PstBlockDescriptor leaf = this.FindBlock(block.GetEntries()[i].GetRawValue());
                 PstBlockStream data = this.ReadBlock(leaf);
                 l.Add(data);
             }
         }
-        else if (block.jb() == 2)
+        else if (block.GetFormatRevision() == 2)
         {
-            for (int i = 0; i < block.agl().Length; i++)
+            for (int i = 0; i < block.GetEntries().Length; i++)
             {
-                PstBlockDescriptor intermediate = this.FindBlock(block.agl()[i].GetRawValue());
+                PstBlockDescriptor intermediate = this.FindBlock(block.GetEntries()[i].GetRawValue());
                 PropertyTable newBlock = this.ReadTable(intermediate);
                 this.CollectBlocks(newBlock, ref l);
             }

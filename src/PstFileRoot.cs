@@ -42,17 +42,17 @@ internal sealed class PstFileRoot
         // bytes.
         if (pstFile.IsDirty())
         {
-            entryCount = ByteHelper.LoadUShort(input);
-            maxEntryCount = ByteHelper.LoadUShort(input);
+            entryCount = ByteHelper.ReadUInt16(input);
+            maxEntryCount = ByteHelper.ReadUInt16(input);
         }
         else
         {
-            entryCount = ByteHelper.LoadByte(input);
-            maxEntryCount = ByteHelper.LoadByte(input);
+            entryCount = ByteHelper.ReadByte(input);
+            maxEntryCount = ByteHelper.ReadByte(input);
         }
 
-        entrySize = ByteHelper.LoadByte(input);
-        level = ByteHelper.LoadByte(input);
+        entrySize = ByteHelper.ReadByte(input);
+        level = ByteHelper.ReadByte(input);
 
         // Padding before the trailer: 10 bytes on dirty files, 4 on indexed files and none
         // otherwise.

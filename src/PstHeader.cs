@@ -21,14 +21,14 @@ internal sealed class PstHeader
     public PstHeader(Stream PstFileStream)
     {
         PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
-        this.magic = (uint)ByteHelper.akb(PstFileStream);
+        this.magic = (uint)ByteHelper.ReadUInt32(PstFileStream);
         if (this.magic != 1313096225u)
         {
             throw new BadPstFileFormatException();
         }
-        this.partialCrc = (uint)ByteHelper.akb(PstFileStream);
-        this.clientMagic = ByteHelper.akc(PstFileStream);
-        this.version = ByteHelper.akc(PstFileStream);
+        this.partialCrc = (uint)ByteHelper.ReadUInt32(PstFileStream);
+        this.clientMagic = ByteHelper.ReadUInt16(PstFileStream);
+        this.version = ByteHelper.ReadUInt16(PstFileStream);
         if (this.version == 36)
         {
             file.SetIndexed(true);
@@ -46,16 +46,16 @@ internal sealed class PstHeader
         {
             throw new BadPstFileFormatException();
         }
-        this.clientVersion = ByteHelper.akc(PstFileStream);
-        this.createPlatform = ByteHelper.akd(PstFileStream);
-        this.accessPlatform = ByteHelper.akd(PstFileStream);
+        this.clientVersion = ByteHelper.ReadUInt16(PstFileStream);
+        this.createPlatform = ByteHelper.ReadByte(PstFileStream);
+        this.accessPlatform = ByteHelper.ReadByte(PstFileStream);
         if (file.IsIndexed())
         {
             PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
             PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
             PstFileStream.Seek(8, System.IO.SeekOrigin.Current);
             this.nextPageRef = new PstBlockId(PstFileStream);
-            this.uniqueValue = (uint)ByteHelper.akb(PstFileStream);
+            this.uniqueValue = (uint)ByteHelper.ReadUInt32(PstFileStream);
             this.nodeIds = new NodeId[32];
             for (int i = 0; i < this.nodeIds.Length; i++)
             {
@@ -66,11 +66,11 @@ internal sealed class PstHeader
             PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
             PstFileStream.Seek(128, System.IO.SeekOrigin.Current);
             PstFileStream.Seek(128, System.IO.SeekOrigin.Current);
-            this.sentinel = ByteHelper.akd(PstFileStream);
-            this.cryptMethod = ByteHelper.akd(PstFileStream);
+            this.sentinel = ByteHelper.ReadByte(PstFileStream);
+            this.cryptMethod = ByteHelper.ReadByte(PstFileStream);
             PstFileStream.Seek(2, System.IO.SeekOrigin.Current);
             this.nextBlockRef = new PstBlockId(PstFileStream);
-            this.fullCrc = (uint)ByteHelper.akb(PstFileStream);
+            this.fullCrc = (uint)ByteHelper.ReadUInt32(PstFileStream);
             PstFileStream.Seek(36, System.IO.SeekOrigin.Current);
         }
         else
@@ -79,7 +79,7 @@ internal sealed class PstHeader
             PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
             this.nextBlockRef = new PstBlockId(PstFileStream);
             this.nextPageRef = new PstBlockId(PstFileStream);
-            this.uniqueValue = (uint)ByteHelper.akb(PstFileStream);
+            this.uniqueValue = (uint)ByteHelper.ReadUInt32(PstFileStream);
             this.nodeIds = new NodeId[32];
             for (int i = 0; i < this.nodeIds.Length; i++)
             {
@@ -88,8 +88,8 @@ internal sealed class PstHeader
             this.rootInfo = new PstRootInfo(PstFileStream);
             PstFileStream.Seek(128, System.IO.SeekOrigin.Current);
             PstFileStream.Seek(128, System.IO.SeekOrigin.Current);
-            this.sentinel = ByteHelper.akd(PstFileStream);
-            this.cryptMethod = ByteHelper.akd(PstFileStream);
+            this.sentinel = ByteHelper.ReadByte(PstFileStream);
+            this.cryptMethod = ByteHelper.ReadByte(PstFileStream);
             PstFileStream.Seek(2, System.IO.SeekOrigin.Current);
             PstFileStream.Seek(48, System.IO.SeekOrigin.Current);
         }

@@ -19,7 +19,7 @@ internal sealed class PstHeaderLoader
             input.Seek(4, System.IO.SeekOrigin.Current);
         }
 
-        data = ByteHelper.Store(input, 496);
+        data = ByteHelper.ReadBytes(input, 496);
         trailer = new PstPageTrailer(input);
     }
 }

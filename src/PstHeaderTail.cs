@@ -6,7 +6,7 @@ internal sealed class PstHeaderTail
     PstPageTrailer trailer;
     public PstHeaderTail(Stream PstFileStream)
     {
-        this.padding = ByteHelper.wd(PstFileStream, 496);
+        this.padding = ByteHelper.ReadBytes(PstFileStream, 496);
         this.trailer = new PstPageTrailer(PstFileStream);
     }
     public byte[] GetPadding()

@@ -10,11 +10,11 @@ internal sealed class PstIndexEntry
         PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
         if (file.IsIndexed() == true)
         {
-            this.key = ByteHelper.wd(PstFileStream);
+            this.key = ByteHelper.ReadUInt64(PstFileStream);
         }
         else
         {
-            this.key = (uint)ByteHelper.akb(PstFileStream);
+            this.key = (uint)ByteHelper.ReadUInt32(PstFileStream);
         }
         this.childRef = new PstBlockId(PstFileStream);
     }

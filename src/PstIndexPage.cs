@@ -11,9 +11,9 @@ internal sealed class PstIndexPage
     public PstIndexPage(Stream PstFileStream)
     {
         PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
-        this.pageType = ByteHelper.akd(PstFileStream);
-        this.pageTypeRepeat = ByteHelper.akd(PstFileStream);
-        this.entryCount = ByteHelper.akc(PstFileStream);
+        this.pageType = ByteHelper.ReadByte(PstFileStream);
+        this.pageTypeRepeat = ByteHelper.ReadByte(PstFileStream);
+        this.entryCount = ByteHelper.ReadUInt16(PstFileStream);
         PstFileStream.Seek(4, SeekOrigin.Current);
         this.entries = new PstIndexEntry[this.entryCount];
         for (int i = 0; i < this.entries.Length; i++)
@@ -21,7 +21,7 @@ internal sealed class PstIndexPage
             this.entries[i] = new PstIndexEntry(PstFileStream);
         }
         int paddingSize = this.entryCount * (file.IsIndexed() == true ? 16 : 8) + 8;
-        int paddingSize2 = ByteHelper.akf(PstFileStream, paddingSize);
+        int paddingSize2 = ByteHelper.GetPadding(PstFileStream, paddingSize);
         PstFileStream.Seek(paddingSize2, SeekOrigin.Current);
         this.trailer = new PstNodeEntry(PstFileStream);
     }

@@ -17,11 +17,11 @@ internal sealed class PstNodeAddress
 
         if (pstFile.IsIndexed())
         {
-            offset = ByteHelper.Store(input);
+            offset = ByteHelper.ReadUInt64(input);
         }
         else
         {
-            offset = ByteHelper.LoadUint(input);
+            offset = ByteHelper.ReadUInt32(input);
         }
     }
 

@@ -16,20 +16,20 @@ internal sealed class PstNodeEntry
     public PstNodeEntry(Stream input)
     {
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
-        cref = ByteHelper.LoadUShort(input);
-        reserved = ByteHelper.LoadUShort(input);            
+        cref = ByteHelper.ReadUInt16(input);
+        reserved = ByteHelper.ReadUInt16(input);            
 
         // Indexed files store cNID before the block id; other files store it after, so swapping
         // these branches misreads both fields.
         if (pstFile.IsIndexed())
         {
-            cNID = ByteHelper.LoadUint(input);
+            cNID = ByteHelper.ReadUInt32(input);
             bidPrev = new PstBlockId(input);
         }
         else
         {
             bidPrev = new PstBlockId(input);
-            cNID = ByteHelper.LoadUint(input);
+            cNID = ByteHelper.ReadUInt32(input);
         }
     }
 

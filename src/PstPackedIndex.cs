@@ -7,7 +7,7 @@ internal sealed class PstPackedIndex
 
     public PstPackedIndex(System.IO.Stream input)
     {
-        value = ByteHelper.LoadUint(input);
+        value = ByteHelper.ReadUInt32(input);
     }
 
     public uint GetIndex()

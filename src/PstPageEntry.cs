@@ -16,11 +16,11 @@ internal sealed class PstPageEntry
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
         if (pstFile.IsIndexed())
         {
-            key = ByteHelper.Store(input);
+            key = ByteHelper.ReadUInt64(input);
         }
         else
         {
-            key = ByteHelper.LoadUint(input);
+            key = ByteHelper.ReadUInt32(input);
         }
 
         address = new PstNodeAddress(input);

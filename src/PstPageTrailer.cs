@@ -9,10 +9,10 @@ internal sealed class PstPageTrailer
     PstBlockId blockId;
     public PstPageTrailer(Stream PstFileStream)
     {
-        this.pageType = ByteHelper.akd(PstFileStream);
-        this.pageTypeRepeat = ByteHelper.akd(PstFileStream);
-        this.signature = ByteHelper.akc(PstFileStream);
-        this.crc = (uint)ByteHelper.akb(PstFileStream);
+        this.pageType = ByteHelper.ReadByte(PstFileStream);
+        this.pageTypeRepeat = ByteHelper.ReadByte(PstFileStream);
+        this.signature = ByteHelper.ReadUInt16(PstFileStream);
+        this.crc = (uint)ByteHelper.ReadUInt32(PstFileStream);
         this.blockId = new PstBlockId(PstFileStream);
     }
     public byte GetPageType()

@@ -11,7 +11,7 @@ internal sealed class PstReservedHeader
 
     public PstReservedHeader(Stream input)
     {
-        data = ByteHelper.Store(input, sizeof(UInt32) * 124); 
+        data = ByteHelper.ReadBytes(input, sizeof(UInt32) * 124); 
         trailer = new PstPageTrailer(input);
     }
 }

@@ -16,21 +16,21 @@ internal sealed class PstRootInfo
         PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
         if (file.IsIndexed() == true)
         {
-            this.fileEnd = ByteHelper.wd(PstFileStream);
-            this.lastMapOffset = ByteHelper.wd(PstFileStream);
-            this.freeMapSpace = ByteHelper.wd(PstFileStream);
-            this.freePageSpace = ByteHelper.wd(PstFileStream);
+            this.fileEnd = ByteHelper.ReadUInt64(PstFileStream);
+            this.lastMapOffset = ByteHelper.ReadUInt64(PstFileStream);
+            this.freeMapSpace = ByteHelper.ReadUInt64(PstFileStream);
+            this.freePageSpace = ByteHelper.ReadUInt64(PstFileStream);
         }
         else
         {
-            this.fileEnd = (ulong)ByteHelper.akb(PstFileStream);
-            this.lastMapOffset = (ulong)ByteHelper.akb(PstFileStream);
-            this.freeMapSpace = (ulong)ByteHelper.akb(PstFileStream);
-            this.freePageSpace = (ulong)ByteHelper.akb(PstFileStream);
+            this.fileEnd = (ulong)ByteHelper.ReadUInt32(PstFileStream);
+            this.lastMapOffset = (ulong)ByteHelper.ReadUInt32(PstFileStream);
+            this.freeMapSpace = (ulong)ByteHelper.ReadUInt32(PstFileStream);
+            this.freePageSpace = (ulong)ByteHelper.ReadUInt32(PstFileStream);
         }
         this.nodeBTreeRef = new PstNodeAddress(PstFileStream);
         this.blockBTreeRef = new PstNodeAddress(PstFileStream);
-        this.mapValid = ByteHelper.akd(PstFileStream);
+        this.mapValid = ByteHelper.ReadByte(PstFileStream);
         PstFileStream.Seek(3, System.IO.SeekOrigin.Current);
     }
     public PstNodeAddress GetNodeBTreeRef()

@@ -10,9 +10,9 @@ internal sealed partial class PstValueReader
             yield break;
 
         // The same slice of elements 2 and 3 is taken from every page.
-        var start = data.GetPrimary().ahu()[2];
+        var start = data.GetPrimary().GetStrides()[2];
         // For example, a start of 8 and an end of 24 give a length of 16.
-        var length = data.GetPrimary().ahu()[3] - start;
+        var length = data.GetPrimary().GetStrides()[3] - start;
         foreach (PageRecord page in data.GetSecondary())
         {
             byte[] block = ByteHelper.wd(page.GetPayload(), start, length);

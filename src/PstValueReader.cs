@@ -46,19 +46,6 @@ internal sealed partial class PstValueReader
     public delegate T0 ReaderFunc<T0>(byte[] data, ushort offset, ushort flags);
 
     /// <summary>
-    /// Iteration is deferred: nothing is read until the returned sequence is enumerated.
-    /// </summary>
-    public static IEnumerable<T> Enumerate<T>(NodeData node, PstValueReader reader, PstValueReader.EnumeratorFactory<T> factory)
-    {
-        // The -2 initial state marks the object as a sequence not yet handed out as an enumerator.
-        PstValueReader.PstEnumerator<T> enumerator = new PstValueReader.PstEnumerator<T>(-2);
-        enumerator.node = node;
-        enumerator.reader = reader;
-        enumerator.factory = factory;
-        return enumerator;
-    }
-
-    /// <summary>
     /// The reader runs only when the mask test on the entry size passes; otherwise the default of T
     /// (0, false or null) is returned.
     /// </summary>
@@ -103,7 +90,7 @@ internal sealed partial class PstValueReader
             return null;
         }
         // A record takes priority over blockId as the source the reference is resolved against.
-        byte[] buffer = (this.record == null) ? this.GetFile().GetBlockReader().ReadData(this.blockId, val) : this.GetFile().GetBlockReader().ReadData(this.record, val);
+        byte[] buffer = (this.record == null) ? this.GetFile().GetBlockReader().ReadBlock(this.blockId, val) : this.GetFile().GetBlockReader().ReadBlock(this.record, val);
         result = ByteHelper.Store(this.GetFile(), buffer);
         return result;
     }
@@ -115,7 +102,7 @@ internal sealed partial class PstValueReader
         {
             return null;
         }
-        byte[] bytes = (this.record == null) ? this.GetFile().GetBlockReader().ReadData(this.blockId, val) : this.GetFile().GetBlockReader().ReadData(this.record, val);
+        byte[] bytes = (this.record == null) ? this.GetFile().GetBlockReader().ReadBlock(this.blockId, val) : this.GetFile().GetBlockReader().ReadBlock(this.record, val);
         // Bytes are decoded as ASCII, so any byte above 0x7F becomes '?'.
         return Encoding.ASCII.GetString(bytes);
     }
@@ -129,9 +116,9 @@ internal sealed partial class PstValueReader
         }
         if (this.record != null)
         {
-            return this.GetFile().GetBlockReader().ReadData(this.record, val);
+            return this.GetFile().GetBlockReader().ReadBlock(this.record, val);
         }
-        return this.GetFile().GetBlockReader().ReadData(this.blockId, val);
+        return this.GetFile().GetBlockReader().ReadBlock(this.blockId, val);
     }
 
     /// <summary>
@@ -144,7 +131,7 @@ internal sealed partial class PstValueReader
         {
             return null;
         }
-        byte[] b = (this.record == null) ? this.GetFile().GetBlockReader().ReadData(this.blockId, val) : this.GetFile().GetBlockReader().ReadData(this.record, val);
+        byte[] b = (this.record == null) ? this.GetFile().GetBlockReader().ReadBlock(this.blockId, val) : this.GetFile().GetBlockReader().ReadBlock(this.record, val);
         uint num = BitConverter.ToUInt32(b, 0);
         // Rejects a count larger than the data can hold. For example, 12 bytes leave room for (12
         // - 4) / 4 = 2 values, so a count of 3 throws.
@@ -185,7 +172,7 @@ internal sealed partial class PstValueReader
         {
             return null;
         }
-        byte[] array = (this.record == null) ? this.GetFile().GetBlockReader().ReadData(this.blockId, val) : this.GetFile().GetBlockReader().ReadData(this.record, val);
+        byte[] array = (this.record == null) ? this.GetFile().GetBlockReader().ReadBlock(this.blockId, val) : this.GetFile().GetBlockReader().ReadBlock(this.record, val);
         Stream source = ByteHelper.Store(array);
         return new ObjectRef(source);
     }

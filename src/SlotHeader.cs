@@ -6,7 +6,7 @@ internal sealed class SlotHeader
 
 	public SlotHeader(Stream stream)
 	{
-		slotCount = ByteHelper.akc(stream);
+		slotCount = ByteHelper.ReadUInt16(stream);
 	}
 
 	public ushort GetSlotCount()

@@ -50,7 +50,7 @@ internal sealed class SparseDecoder : DecoderBase
 		hu[20] = 0x11C11111; hu[21] = 0x11111111;
 		hu[22] = 0x111CCC11; hu[23] = 0x11111111;
 		hu[24] = 0x11000011; hu[25] = 0x11111111;
-		hx = StringTable.DecodeString(-1747265893);
+		hx = StringTable.GetString(-1747265893);
 		hv = 16;
 	}
 

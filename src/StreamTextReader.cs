@@ -32,7 +32,7 @@ internal sealed class StreamTextReader
         StringResultSink contentHandler = new StringResultSink(this);
         // The sink must be registered before any data is fed in, so that output set during Finish
         // reaches it.
-        decompressor.Process(contentHandler);
+        decompressor.Begin(contentHandler);
 
         byte[] block = new byte[1024];
         int bodyBytesRead;
@@ -49,12 +49,12 @@ internal sealed class StreamTextReader
             {
                 // Probing stops at the first chunk for which the probe returns false; after that
                 // it is never retried.
-                testMode = decompressor.Probe(block, bodyBytesRead);
+                testMode = decompressor.IsAscii(block, bodyBytesRead);
             }
 
             if (!testMode && !parseLimitTriggered)
             {
-                parseLimitTriggered = decompressor.Process(block, bodyBytesRead, false);
+                parseLimitTriggered = decompressor.Write(block, bodyBytesRead, false);
             }
 
             bodyBytesRead = bodyStream.Read(block, 0, block.Length);

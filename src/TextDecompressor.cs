@@ -11,12 +11,12 @@ internal sealed class TextDecompressor : MultiDecoder, IBlockWriter
 	{
 	}
 
-	public void SetResultSink(ITextSink resultSink)
+	public void Begin(ITextSink resultSink)
 	{
 		sink = resultSink;
 	}
 
-	public bool TryFeed(byte[] buffer, int nbytes, bool skip)
+	public bool Write(byte[] buffer, int nbytes, bool skip)
 	{
 		if (buffer == null || skip)
 			return false;
@@ -25,7 +25,7 @@ internal sealed class TextDecompressor : MultiDecoder, IBlockWriter
 		return IsDone;
 	}
 
-	public void Complete()
+	public void End()
 	{
 		Finish();
 	}

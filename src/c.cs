@@ -207,7 +207,7 @@ internal sealed class ContentNode
 	/// </summary>
 	private void Load()
 	{
-		IndexRecord[] records = context.GetFile().GetRecipientTable().ahk(nodeId);
+		IndexRecord[] records = context.GetFile().GetRecipientTable().ReadIndexRecords(nodeId);
 		ParseProperties((System.Collections.Generic.IEnumerable<IndexRecord>)records);
 	}
 	public void ParseProperties(System.Collections.Generic.IEnumerable<IndexRecord> records)
@@ -227,18 +227,18 @@ internal sealed class ContentNode
 				SetGuid(new System.Guid(context.ReadBlock(nodeId, record.GetDataValue())));
 				break;
 			case 12289:
-				SetName(ByteHelper.we(context.GetFile(), context.ReadBlock(nodeId, record.GetDataValue())));
+				SetName(ByteHelper.Store(context.GetFile(), context.ReadBlock(nodeId, record.GetDataValue())));
 				break;
 			case 13792:
-				bodyStream = ByteHelper.wd(context.ReadBlock(nodeId, record.GetDataValue()));
+				bodyStream = ByteHelper.Store(context.ReadBlock(nodeId, record.GetDataValue()));
 				SetBody(new ObjectRef(bodyStream));
 				break;
 			case 13795:
-				htmlStream = ByteHelper.wd(context.ReadBlock(nodeId, record.GetDataValue()));
+				htmlStream = ByteHelper.Store(context.ReadBlock(nodeId, record.GetDataValue()));
 				SetHtml(new ObjectRef(htmlStream));
 				break;
 			case 13799:
-				rtfStream = ByteHelper.wd(context.ReadBlock(nodeId, record.GetDataValue()));
+				rtfStream = ByteHelper.Store(context.ReadBlock(nodeId, record.GetDataValue()));
 				SetRtf(new ObjectRef(rtfStream));
 				break;
 			case 26623:
@@ -280,7 +280,7 @@ internal sealed class FileContext
 		Guids = new System.Collections.Generic.List<System.Guid>();
 		IndexEntries = new System.Collections.Generic.List<IndexEntry>();
 		IndexLookup = new System.Collections.Generic.Dictionary<uint, uint>();
-		IndexRecord[] records = GetFile().GetRecipientTable().ahk(97ul);
+		IndexRecord[] records = GetFile().GetRecipientTable().ReadIndexRecords(97ul);
 
 		foreach (IndexRecord record in records)
 		{
@@ -307,7 +307,7 @@ internal sealed class FileContext
 			case 3:
 				{
 					byte[] entryBytes = ReadBlock(97ul, record.GetDataValue());
-					System.IO.Stream stream = ByteHelper.wd(entryBytes);
+					System.IO.Stream stream = ByteHelper.Store(entryBytes);
 					// Each IndexEntry consumes 8 bytes (a uint and two ushorts); the loop relies
 					// on the entry constructor advancing the stream until it reaches the end.
 					while (stream.Position < stream.Length)
@@ -354,12 +354,12 @@ internal sealed class FileContext
 		if (ByteHelper.akh(blockId))
 		{
 			FileOffset offset = new FileOffset(blockId);
-			PstBlockStream[] blocks = GetFile().GetNodeIndex().aas(message.agk(), NodeKind.DataTree);
-			data = GetFile().GetRecipientTable().ahm(blocks, offset);
+			PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeValues(message.GetFirstRef(), NodeKind.DataTree);
+			data = GetFile().GetRecipientTable().ReadBlockData(blocks, offset);
 		}
 		else
 		{
-			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().aas(message.it(), (ulong)blockId);
+			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(message.GetSecondRef(), (ulong)blockId);
 			data = ByteHelper.wd((System.Collections.Generic.IEnumerable<PstBlockStream>)subBlocks);
 		}
 		return data;
@@ -372,13 +372,13 @@ internal sealed class FileContext
 		if (ByteHelper.akh(blockId))
 		{
 			FileOffset offset = new FileOffset(blockId);
-			PstBlockStream[] blocks = GetFile().GetNodeIndex().alk(nodeId);
-			data = GetFile().GetRecipientTable().ahm(blocks, offset);
+			PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNode(nodeId);
+			data = GetFile().GetRecipientTable().ReadBlockData(blocks, offset);
 		}
 		else
 		{
-			PstDescriptorEntry descriptor = GetFile().GetNodeIndex().alj(nodeId);
-			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().aas(descriptor.GetParentId(), (ulong)blockId);
+			PstDescriptorEntry descriptor = GetFile().GetNodeIndex().FindNode(nodeId);
+			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(descriptor.GetParentId(), (ulong)blockId);
 			data = ByteHelper.wd((System.Collections.Generic.IEnumerable<PstBlockStream>)subBlocks);
 		}
 		return data;
@@ -391,9 +391,9 @@ internal sealed class IndexEntry
 	private ushort key;
 	public IndexEntry(System.IO.Stream stream)
 	{
-		entryId = ByteHelper.akb(stream);
-		flags = ByteHelper.akc(stream);
-		key = ByteHelper.akc(stream);
+		entryId = ByteHelper.ReadUInt32(stream);
+		flags = ByteHelper.ReadUInt16(stream);
+		key = ByteHelper.ReadUInt16(stream);
 	}
 
 	public bool IsActive()
@@ -415,13 +415,13 @@ internal sealed class IndexEntry
 	}
 	public override string ToString()
 	{
-		string format = StringTable.kl(-1747266375);
+		string format = StringTable.GetString(-1747266375);
 		object[] args = new object[4];
-		args[0] = entryId.ToString(StringTable.kl(-1747266542));
+		args[0] = entryId.ToString(StringTable.GetString(-1747266542));
 		args[1] = flags;
 		// Uses the same 32768 offset as GetKey, so the text shows the key that IndexLookup is
 		// keyed on.
-		args[2] = (key + 32768).ToString(StringTable.kl(-1747266542));
+		args[2] = (key + 32768).ToString(StringTable.GetString(-1747266542));
 		args[3] = IsActive();
 		return string.Format(format, args);
 	}

@@ -4,7 +4,7 @@ namespace BellaVio
     public partial class Folder
     {
         ulong folderNodeId;
-        Dictionary<string, List<bt>> mailsByKey;
+        Dictionary<string, List<PageCatalog>> mailsByKey;
         PstFile store;
         string displayName;
         uint itemCount;
@@ -13,14 +13,14 @@ namespace BellaVio
         string containerClassName;
         string commentText;
         IEnumerable<Folder> childFolders;
-        IEnumerable<bt> mailItems;
+        IEnumerable<PageCatalog> mailItems;
 
         internal Folder(ulong identifier, PstFile file)
         {
             this.folderNodeId = identifier;
             this.SetStore(file);
             this.SetChildFolders(new List<Folder>());
-            this.SetMailItems(new List<bt>());
+            this.SetMailItems(new List<PageCatalog>());
             this.LoadProperties();
         }
         internal PstFile GetStore()
@@ -74,27 +74,27 @@ namespace BellaVio
             this.childFolders = value;
         }
 
-        internal IEnumerable<bt> GetMailItems()
+        internal IEnumerable<PageCatalog> GetMailItems()
         {
             return this.mailItems;
         }
-        void SetMailItems(IEnumerable<bt> value)
+        void SetMailItems(IEnumerable<PageCatalog> value)
         {
             this.mailItems = value;
         }
 
-        Dictionary<string, List<bt>> BuildMailIndex()
+        Dictionary<string, List<PageCatalog>> BuildMailIndex()
         {
             if (this.mailsByKey == null)
             {
-                this.mailsByKey = new Dictionary<string, List<bt>>();
+                this.mailsByKey = new Dictionary<string, List<PageCatalog>>();
                 string messageClass;
-                foreach (bt mail in this.GetMailItems())
+                foreach (PageCatalog mail in this.GetMailItems())
                 {
-                    messageClass = mail.ahz();
+                    messageClass = mail.GetName();
                     if (this.mailsByKey.ContainsKey(messageClass) == false)
                     {
-                        this.mailsByKey.Add(messageClass, new List<bt>());
+                        this.mailsByKey.Add(messageClass, new List<PageCatalog>());
                     }
                     this.mailsByKey[messageClass].Add(mail);
                 }
@@ -105,15 +105,15 @@ namespace BellaVio
 
         void LoadProperties()
         {
-            IndexRecord[] properties = this.GetStore().GetRecipientTable().ahk(this.folderNodeId);
+            IndexRecord[] properties = this.GetStore().GetRecipientTable().ReadIndexRecords(this.folderNodeId);
             this.ApplyProperties(properties);
             NodeData table;
-            table = this.GetStore().GetRecipientTable().ox(ByteHelper.wd(this.folderNodeId));
+            table = this.GetStore().GetRecipientTable().ReadNodeData(ByteHelper.wd(this.folderNodeId));
             if (table != null)
             {
                 this.LoadSubFolders(table);
             }
-            table = this.GetStore().GetRecipientTable().ox(ByteHelper.we(this.folderNodeId));
+            table = this.GetStore().GetRecipientTable().ReadNodeData(ByteHelper.we(this.folderNodeId));
             if (table != null)
             {
                 this.LoadMails(table);
@@ -138,7 +138,7 @@ namespace BellaVio
                         {
                             if (item.GetDataValue() > 0)
                             {
-                                this.SetDisplayName(ByteHelper.we(this.GetStore(), this.GetStore().GetBlockReader().uy(this.folderNodeId, item.GetDataValue())));
+                                this.SetDisplayName(ByteHelper.Store(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
                             }
                         }
                         break;
@@ -146,7 +146,7 @@ namespace BellaVio
                         {
                             if (item.GetDataValue() > 0)
                             {
-                                this.SetCommentText(ByteHelper.we(this.GetStore(), this.GetStore().GetBlockReader().uy(this.folderNodeId, item.GetDataValue())));
+                                this.SetCommentText(ByteHelper.Store(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
                             }
                         }
                         break;
@@ -169,7 +169,7 @@ namespace BellaVio
                         {
                             if (item.GetDataValue() > 0)
                             {
-                                this.SetContainerClassName(ByteHelper.we(this.GetStore(), this.GetStore().GetBlockReader().uy(this.folderNodeId, item.GetDataValue())));
+                                this.SetContainerClassName(ByteHelper.Store(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
                             }
                         }
                         break;
@@ -181,7 +181,7 @@ namespace BellaVio
         {
             ulong nid = ByteHelper.we(this.folderNodeId);
             PstValueReader heap = new PstValueReader(nid, this.GetStore());
-            this.SetMailItems(PstValueReader.Enumerate<bt>(table, heap, new PstValueReader.EnumeratorFactory<bt>(this.ReadMail)));
+            this.SetMailItems(PstValueReader.Enumerate<PageCatalog>(table, heap, new PstValueReader.EnumeratorFactory<PageCatalog>(this.ReadMail)));
         }
 
         void LoadSubFolders(NodeData table)
@@ -191,16 +191,16 @@ namespace BellaVio
             this.SetChildFolders(PstValueReader.Enumerate<Folder>(table, heap, new PstValueReader.EnumeratorFactory<Folder>(this.ReadSubFolder)));
         }
 
-        bt ReadMail(NodeData table, PageRecord row, byte[] subnodeDataID, PstValueReader heap)
+        PageCatalog ReadMail(NodeData table, PageRecord row, byte[] subnodeDataID, PstValueReader heap)
         {
-            bt mail = null;
+            PageCatalog mail = null;
             uint mailNID;
-            foreach (BranchEntry cell in table.GetPrimary().aht())
+            foreach (BranchEntry cell in table.GetPrimary().GetBranches())
             {
                 if (ByteHelper.aki(cell.GetKey()) == 26610) //=0x67F2
                 {
                     mailNID = PstValueReader.ReadIfMatch<uint>(row.GetPayload(), cell, subnodeDataID, new PstValueReader.ReaderFunc<uint>(heap.ReadUInt32));
-                    mail = new bt(mailNID, this.GetStore());
+                    mail = new PageCatalog(mailNID, this.GetStore());
                     break;
                 }
             }
@@ -211,7 +211,7 @@ namespace BellaVio
         {
             Folder folder = null;
             uint folderNID;
-            foreach (BranchEntry cell in table.GetPrimary().aht())
+            foreach (BranchEntry cell in table.GetPrimary().GetBranches())
             {
                 if (ByteHelper.aki(cell.GetKey()) == 26610) //=0x67F2
                 {
@@ -222,7 +222,5 @@ namespace BellaVio
             }
             return folder;
         }
-        
-        public IEnumerable<Mail> Mails { get { return new MailEnumerable(-2) { acx = this }; } }
     }
 }

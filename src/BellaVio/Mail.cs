@@ -470,20 +470,20 @@ namespace BellaVio
             SetRecipients(new Recipient[0]);   // Initialize empty recipient list.
 
             // The root has no record of its own, so its values are read from the catalog's node.
-            set_properties(_Catalog.ahy());
+            set_properties(_Catalog.GetId());
         }
 
         // Sets properties based on a message record.
         private void set_properties(MessageRecord ip_node)
         {
             // Set the properties for ourselves.
-            IndexRecord[] rows = _Catalog.qh().GetRecipientTable().ox(ip_node.agk());
+            IndexRecord[] rows = _Catalog.GetFile().GetRecipientTable().ReadIndexRecords(ip_node.GetFirstRef());
             set_properties(rows);
 
             // Set the properties for our recipients.
-            if (ip_node.it().yb() != 0)
+            if (ip_node.GetSecondRef().GetRawValue() != 0)
             {
-                MessageRecord[] recipient_nodes = _Catalog.qh().GetNodeIndex().ReadChildNodes(ip_node.it());
+                MessageRecord[] recipient_nodes = _Catalog.GetFile().GetNodeIndex().ReadChildNodes(ip_node.GetSecondRef());
                 init_recipient_list(recipient_nodes);
             }
         }
@@ -492,14 +492,14 @@ namespace BellaVio
         private void set_properties(ulong node_id)
         {
             // Set the properties for ourselves.
-            IndexRecord[] rows = _Catalog.qh().GetRecipientTable().ahk(node_id);
+            IndexRecord[] rows = _Catalog.GetFile().GetRecipientTable().ReadIndexRecords(node_id);
             set_properties(rows);
 
             // Set the properties for our recipients.
-            PstDescriptorEntry entry = _Catalog.qh().GetNodeIndex().FindNode(node_id);
-            if (entry.GetParentId().yb() != 0)
+            PstDescriptorEntry entry = _Catalog.GetFile().GetNodeIndex().FindNode(node_id);
+            if (entry.GetParentId().GetRawValue() != 0)
             {
-                MessageRecord[] recipient_nodes = _Catalog.qh().GetNodeIndex().ReadChildNodes(entry.GetParentId());
+                MessageRecord[] recipient_nodes = _Catalog.GetFile().GetNodeIndex().ReadChildNodes(entry.GetParentId());
                 init_recipient_list(recipient_nodes);
             }
         }
@@ -512,15 +512,15 @@ namespace BellaVio
             foreach (MessageRecord node in recipient_nodes)
             {
                 // Recipient tables have node type 0x12.
-                uint kind = ByteHelper.wd(node.agj().aaw());
+                uint kind = ByteHelper.wd(node.ToPageRef().GetValue());
                 // Only nodes of kind 18 are read. If several match, the last one replaces the
                 // earlier recipient lists.
                 if (kind == 18)
                 {
-                    recipient_data = _Catalog.qh().GetRecipientTable().ox(node);
+                    recipient_data = _Catalog.GetFile().GetRecipientTable().ReadNodeData(node);
                     if (recipient_data != null)
                     {
-                        reader = new PstValueReader(node, _Catalog.qh());
+                        reader = new PstValueReader(node, _Catalog.GetFile());
                         // The list is lazy: recipients are read each time Recipients is
                         // enumerated, not here.
                         SetRecipients(PstValueReader.Enumerate<Recipient>(recipient_data, reader, new PstValueReader.EnumeratorFactory<Recipient>(set_properties)));
@@ -533,7 +533,7 @@ namespace BellaVio
         private Recipient set_properties(NodeData recipient_data, PageRecord page, byte[] xblock_raw, PstValueReader reader)
         {
             Recipient r = new Recipient();
-            foreach (BranchEntry entry in recipient_data.GetPrimary().aht())
+            foreach (BranchEntry entry in recipient_data.GetPrimary().GetBranches())
             {
                 switch (ByteHelper.aki(entry.GetKey()))
                 {
@@ -590,14 +590,14 @@ namespace BellaVio
                     case 0x0037:
                         // A zero reference means there is no value, so Subject stays null.
                         if (kvp.GetDataValue() > 0)
-                            SetSubject(ByteHelper.wd(_Catalog.qh(), get_ByteProperty(kvp.GetDataValue())));
+                            SetSubject(ByteHelper.wd(_Catalog.GetFile(), get_ByteProperty(kvp.GetDataValue())));
                         break;
                     case 0x0E04: SetToLine(get_UnicodeProperty(kvp.GetDataValue())); break;
                     case 0x0E03: SetCcLine(get_UnicodeProperty(kvp.GetDataValue())); break;
                     case 0x0E02: SetBccLine(get_UnicodeProperty(kvp.GetDataValue())); break;
                     // The lambda captures the row, so the value is read from it when the body is
                     // first requested, after this loop has finished.
-                    case 0x1009: _GetContentRtf = delegate() { return get_UnicodeProperty(kvp.GetDataValue()); }; break;
+                    case 0x1009: _GetContentRtf = delegate() { return new LzssReader(get_ByteProperty(kvp.GetDataValue())).GetOutputText(); }; break;
                     case 0x1000: _GetContent = delegate() { return get_UnicodeProperty(kvp.GetDataValue()); }; break;
                     case 0x1013: _GetContentHtmlRaw = delegate() { return get_ByteProperty(kvp.GetDataValue()); }; break;
                     default:
@@ -612,7 +612,7 @@ namespace BellaVio
             DateTime r = DateTime.MinValue;
             byte[] bytes = get_ByteProperty(reference);
             if (bytes != null)
-                r = ByteHelper.wd(BitConverter.ToInt64(bytes, 0));
+                r = ByteHelper.Store(BitConverter.ToInt64(bytes, 0));
             return r;
         }
 
@@ -622,7 +622,7 @@ namespace BellaVio
             string r = null;
             byte[] bytes = get_ByteProperty(reference);
             if (bytes != null)
-                r = ByteHelper.we(_Catalog.qh(), bytes);
+                r = ByteHelper.Store(_Catalog.GetFile(), bytes);
             return r;
         }
 
@@ -633,8 +633,8 @@ namespace BellaVio
             // Zero means the value is absent, so no block is read and null is returned.
             if (reference > 0)
                 r = _BlockNode != null
-                    ? _Catalog.qh().GetBlockReader().ReadBlock(_BlockNode, reference)
-                    : _Catalog.qh().GetBlockReader().ReadBlock(_Catalog.ahy(), reference);
+                    ? _Catalog.GetFile().GetBlockReader().ReadBlock(_BlockNode, reference)
+                    : _Catalog.GetFile().GetBlockReader().ReadBlock(_Catalog.GetId(), reference);
             return r;
         }
 

@@ -195,7 +195,8 @@ namespace BellaVio
         {
             // Dispose can run this more than once, and later the finalizer runs it again unless
             // suppressed, so these calls must tolerate repeats.
-            PstFileRegistry.Instance.Unregister(_PstFileStream);
+            if (_PstFileStream != null)
+                PstFileRegistry.Instance.Unregister(_PstFileStream);
 
             // A stream passed in by the caller is closed only when the caller asked for it.
             if (_CloseStream)
