@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using BellaVio;
+using Xunit;
+
+// Jobs 1 to 3: open a store, walk its folder tree, list each folder's mails.
+public class StoreTests
+{
+    [Fact]
+    public void EnronTreeAndMailsMatchTheOtherReader()
+    {
+        using (PstFile pst = new PstFile(TestData.PathOf(TestData.Enron)))
+        {
+            TestData.Tree expected = TestData.Expected(TestData.Enron);
+            TestData.Tree actual = TestData.Read(pst.Folders);
+            Assert.Equal(expected.Folders, actual.Folders);
+            Assert.Equal(expected.Subjects, actual.Subjects);
+            Assert.Equal(71, actual.Subjects.Values.Sum(s => s.Count));
+        }
+    }
+
+    [Fact]
+    public void OstTreeMatchesAndItsMailsStandInTheOtherReadersOrder()
+    {
+        using (PstFile pst = new PstFile(TestData.PathOf(TestData.Ost)))
+        {
+            TestData.Tree expected = TestData.Expected(TestData.Ost);
+            TestData.Tree actual = TestData.Read(pst.Folders);
+            Assert.Equal(expected.Folders, actual.Folders);
+            foreach (var folder in actual.Subjects)
+            {
+                // Meeting and appointment items are not among the classes that Folder.Mails yields.
+                int at = 0;
+                foreach (string subject in folder.Value)
+                    at = expected.Subjects[folder.Key].IndexOf(subject, at) + 1;
+                Assert.True(at > 0 || folder.Value.Count == 0, folder.Key);
+            }
+            Assert.Equal(8, actual.Subjects.Values.Sum(s => s.Count));
+        }
+    }
+
+    [Fact]
+    public void AFileThatIsNoStoreIsRefused()
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllBytes(path, new byte[1024]);
+        Assert.Throws<BadPstFileFormatException>(() => new PstFile(path));
+        // The right magic with an unknown version.
+        byte[] header = new byte[1024];
+        BitConverter.GetBytes(0x4E444221u).CopyTo(header, 0);
+        BitConverter.GetBytes((ushort)99).CopyTo(header, 10);
+        Assert.Throws<BadPstFileFormatException>(() => new PstFile(new MemoryStream(header)));
+    }
+
+    [Fact]
+    public void AMissingPathThrowsOnlyFromTheConstructor()
+    {
+        Assert.Throws<FileNotFoundException>(() => new PstFile(TestData.PathOf("missing.pst")));
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+    }
+
+    [Fact]
+    public void TheStreamIsClosedOnlyWhenAsked()
+    {
+        using (FileStream kept = File.OpenRead(TestData.PathOf(TestData.Enron)))
+        using (FileStream closed = File.OpenRead(TestData.PathOf(TestData.Enron)))
+        {
+            new PstFile(kept).Dispose();
+            new PstFile(closed, true).Close();
+            Assert.True(kept.CanRead);
+            Assert.False(closed.CanRead);
+        }
+    }
+}
