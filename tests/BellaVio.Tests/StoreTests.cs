@@ -41,6 +41,45 @@ public class StoreTests
     }
 
     [Fact]
+    public void CyclicEncodedBlocksReadAsThePermuteEncodedOriginal()
+    {
+        byte[] pst = File.ReadAllBytes(TestData.PathOf(TestData.Enron));
+        Recode(pst, BitConverter.ToInt64(pst, 240));
+        pst[513] = 2;
+        using (PstFile original = new PstFile(TestData.PathOf(TestData.Enron)))
+        using (PstFile cyclic = new PstFile(new MemoryStream(pst)))
+        {
+            TestData.Tree expected = TestData.Read(original.Folders);
+            TestData.Tree actual = TestData.Read(cyclic.Folders);
+            Assert.Equal(expected.Folders, actual.Folders);
+            Assert.Equal(expected.Subjects, actual.Subjects);
+        }
+    }
+
+    // Walks the block B-tree of a Unicode store and turns each data block from permute to cyclic
+    // encoding, keyed by its block id ([MS-PST] 5.2: the same steps encode and decode).
+    private static void Recode(byte[] pst, long page)
+    {
+        for (int i = 0; i < pst[page + 488]; i++)
+        {
+            int entry = (int)page + i * pst[page + 490];
+            if (pst[page + 491] > 0)
+            {
+                Recode(pst, BitConverter.ToInt64(pst, entry + 16));
+                continue;
+            }
+            ulong id = BitConverter.ToUInt64(pst, entry);
+            if ((id & 2) != 0)
+                continue;
+            int at = (int)BitConverter.ToInt64(pst, entry + 8);
+            byte[] block = pst.AsSpan(at, BitConverter.ToUInt16(pst, entry + 16)).ToArray();
+            ByteHelper.wd(block, false);
+            ByteHelper.wd(block, (uint)id);
+            block.CopyTo(pst, at);
+        }
+    }
+
+    [Fact]
     public void AFileThatIsNoStoreIsRefused()
     {
         string path = Path.GetTempFileName();
