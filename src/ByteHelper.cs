@@ -297,7 +297,7 @@ internal static class ByteHelper
         {
             return name == null ? null : Encoding.GetEncoding(name);
         }
-        catch (ArgumentException)
+        catch (Exception e) when (e is ArgumentException || e is NotSupportedException)
         {
             return null;
         }

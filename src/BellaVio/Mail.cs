@@ -420,7 +420,7 @@ namespace BellaVio
 
                 if (!string.IsNullOrEmpty(SenderEmailExchange))
                 {
-                    // For example, "/o=Org/ou=Site/cn=Recipients/cn=jdoe" gives "jdoe".
+                    // For example, "/o=Org/ou=Site/cn=Recipients/cn=jdoe" gives "cn=jdoe".
                     int at_pos = SenderEmailExchange.LastIndexOf("/");
                     // A slash at position 0 or no slash at all gives null, not the whole string.
                     if (at_pos > 0)

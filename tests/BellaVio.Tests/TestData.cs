@@ -5,6 +5,10 @@ using System.Linq;
 using System.Reflection;
 using BellaVio;
 
+// PstFile(path) opens a store without sharing it, and PstFile.DefaultHtmlEncoding is static: test
+// classes run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 // The stores of pst-extractor@1.12.0 and the tree that another reader printed for them (output.txt).
 internal static class TestData
 {
@@ -20,11 +24,6 @@ internal static class TestData
     public static IEnumerable<Mail> AllMails(IEnumerable<Folder> folders)
     {
         return folders.SelectMany(f => f.Mails.Concat(AllMails(f.Folders)));
-    }
-
-    public static Mail FindMail(string store, string subject)
-    {
-        return AllMails(new PstFile(PathOf(store)).Folders).First(m => m.Subject == subject);
     }
 
     // Folders as "depth name" in tree order, and the subjects listed under each folder path.
