@@ -13,7 +13,7 @@ internal sealed class LeafEntry
 		}
 		else
 		{
-			key = ByteHelper.ReadUInt16(stream.GetStream());
+			value = ByteHelper.ReadUInt16(stream.GetStream());
 		}
 	}
 

@@ -229,7 +229,7 @@ internal abstract class MultiDecoder
 
 			for (n = 0; n < activeCount; n++)
 			{
-				if (!decoders[decoderMap[n]].IsTerminal() && !decoders[decoderMap[n]].IsTerminal())
+				if (!decoders[decoderMap[n]].IsTerminal() && !(decoders[decoderMap[n]].GetLabel() == StringTable.GetString(-1747265991)))
 				{
 					target1++;
 					target1index = n;

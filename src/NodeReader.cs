@@ -184,7 +184,7 @@ internal sealed class NodeReader
 
 		if(level == 0)
 		{
-			LeafEntry[] leaves = new LeafEntry[stream.Length / 8];
+			LeafEntry[] leaves = new LeafEntry[stream.Length / (GetFile().IsIndexed() ? 8 : 6)];
 
 			for(int index = 0; index < leaves.Length; index++)
 			{
