@@ -217,7 +217,7 @@ internal static class ByteHelper
     /// </summary>
     public static uint wd(uint nodeId)
     {
-        return nodeId & 0x1F;
+        return new NodeId(nodeId).GetNodeType();
     }
 
     /// <summary>
