@@ -14,14 +14,14 @@ internal sealed class BoundedCache<TKey, TValue>
         this.capacity = capacity;
     }
 
-    public TValue mf(TKey key)
+    public TValue Get(TKey key)
     {
         TValue value;
         values.TryGetValue(key, out value);
         return value;
     }
 
-    public void me(TKey key, TValue value)
+    public void Add(TKey key, TValue value)
     {
         if (!values.ContainsKey(key))
             order.Enqueue(key);

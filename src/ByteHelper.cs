@@ -103,7 +103,7 @@ internal static class ByteHelper
         return (ushort)(data[0] << 8 | data[1]);
     }
 
-    public static Guid ake(Stream stream)
+    public static Guid ReadGuid(Stream stream)
     {
         return new Guid(ReadBytes(stream, 16));
     }
@@ -138,12 +138,12 @@ internal static class ByteHelper
         return target.ToArray();
     }
 
-    public static Stream Store(byte[] data)
+    public static Stream ToStream(byte[] data)
     {
         return new MemoryStream(data);
     }
 
-    public static DateTime Store(long fileTime)
+    public static DateTime ToDateTime(long fileTime)
     {
         return DateTime.FromFileTimeUtc(fileTime);
     }
@@ -152,7 +152,7 @@ internal static class ByteHelper
     /// A string as the file stores it: UTF-16LE in Unicode files, windows-1252 in ANSI files,
     /// without the terminating zero.
     /// </summary>
-    public static string Store(PstFile file, byte[] data)
+    public static string ReadString(PstFile file, byte[] data)
     {
         Encoding encoding = file.IsIndexed() ? Encoding.Unicode : Encoding.GetEncoding(1252);
         return encoding.GetString(data).TrimEnd('\0');
@@ -161,7 +161,7 @@ internal static class ByteHelper
     /// <summary>
     /// The cell-existence bit of a table row, most significant bit first.
     /// </summary>
-    public static bool Store(byte[] ceb, byte bit)
+    public static bool IsCellPresent(byte[] ceb, byte bit)
     {
         return (ceb[bit / 8] & (0x80 >> (bit % 8))) != 0;
     }
@@ -169,7 +169,7 @@ internal static class ByteHelper
     /// <summary>
     /// NDB_CRYPT_PERMUTE: decodes in place with mpbbI, or encodes with mpbbR.
     /// </summary>
-    public static void wd(byte[] data, bool encrypt)
+    public static void Permute(byte[] data, bool encrypt)
     {
         int table = encrypt ? 0 : 512;
         for (int i = 0; i < data.Length; i++)
@@ -179,7 +179,7 @@ internal static class ByteHelper
     /// <summary>
     /// NDB_CRYPT_CYCLIC ([MS-PST] 5.2), keyed by the block id; the same steps encode and decode.
     /// </summary>
-    public static void wd(byte[] data, uint key)
+    public static void Cycle(byte[] data, uint key)
     {
         ushort w = (ushort)(key ^ (key >> 16));
         for (int i = 0; i < data.Length; i++)
@@ -195,7 +195,7 @@ internal static class ByteHelper
         }
     }
 
-    public static byte[] wd(IEnumerable<PstBlockStream> blocks)
+    public static byte[] JoinData(IEnumerable<PstBlockStream> blocks)
     {
         if (blocks == null)
             return null;
@@ -205,7 +205,7 @@ internal static class ByteHelper
         return data.ToArray();
     }
 
-    public static byte[] wd(byte[] data, int start, int length)
+    public static byte[] Slice(byte[] data, int start, int length)
     {
         byte[] slice = new byte[length];
         Array.Copy(data, start, slice, 0, length);
@@ -215,7 +215,7 @@ internal static class ByteHelper
     /// <summary>
     /// The node type of a node id.
     /// </summary>
-    public static uint wd(uint nodeId)
+    public static uint GetNodeType(uint nodeId)
     {
         return new NodeId(nodeId).GetNodeType();
     }
@@ -223,15 +223,15 @@ internal static class ByteHelper
     /// <summary>
     /// True for a heap id (node type 0).
     /// </summary>
-    public static bool akh(uint id)
+    public static bool IsHeapId(uint id)
     {
-        return wd(id) == 0;
+        return GetNodeType(id) == 0;
     }
 
     /// <summary>
     /// The property id of a property tag.
     /// </summary>
-    public static uint aki(uint tag)
+    public static uint GetPropertyId(uint tag)
     {
         return tag >> 16;
     }
@@ -239,7 +239,7 @@ internal static class ByteHelper
     /// <summary>
     /// The node id of a folder's hierarchy table.
     /// </summary>
-    public static ulong wd(ulong folderNodeId)
+    public static ulong GetHierarchyTableId(ulong folderNodeId)
     {
         return (folderNodeId & ~0x1FUL) | 0x0D;
     }
@@ -247,7 +247,7 @@ internal static class ByteHelper
     /// <summary>
     /// The node id of a folder's contents table.
     /// </summary>
-    public static ulong we(ulong folderNodeId)
+    public static ulong GetContentsTableId(ulong folderNodeId)
     {
         return (folderNodeId & ~0x1FUL) | 0x0E;
     }
@@ -255,9 +255,9 @@ internal static class ByteHelper
     /// <summary>
     /// The subject without the prefix marker: a leading U+0001 and the character after it.
     /// </summary>
-    public static string wd(PstFile file, byte[] data)
+    public static string ReadSubject(PstFile file, byte[] data)
     {
-        string subject = Store(file, data);
+        string subject = ReadString(file, data);
         if (subject.Length >= 2 && subject[0] == '\u0001')
             subject = subject.Substring(2);
         return subject;
@@ -267,7 +267,7 @@ internal static class ByteHelper
     /// The address on the transport header's From: line, as "Name &lt;address&gt;" or a bare
     /// address; null text when there is none.
     /// </summary>
-    public static TextHolder wd(string header)
+    public static TextHolder FindFromAddress(string header)
     {
         TextHolder holder = new TextHolder();
         Match from = header == null ? Match.Empty : Regex.Match(header, @"^From:[ \t]*(.*?)\r?$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
@@ -283,7 +283,7 @@ internal static class ByteHelper
     /// The encoding of an HTML body: its charset declaration, else the charset the detector finds,
     /// else PstFile.DefaultHtmlEncoding.
     /// </summary>
-    public static Encoding we(byte[] html)
+    public static Encoding GetHtmlEncoding(byte[] html)
     {
         Match declared = Regex.Match(Encoding.ASCII.GetString(html), @"<meta[^>]*charset\s*=\s*[""']?([\w.:-]+)", RegexOptions.IgnoreCase);
         return FindEncoding(declared.Success ? declared.Groups[1].Value : null)

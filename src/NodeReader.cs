@@ -52,7 +52,7 @@ internal sealed class NodeReader
 			ReadPage(blocks, descriptor.GetOffset());
 
 
-			if (ByteHelper.wd(descriptor.GetTotal()) == 0)
+			if (ByteHelper.GetNodeType(descriptor.GetTotal()) == 0)
 			{
 
 
@@ -106,7 +106,7 @@ internal sealed class NodeReader
 
 		if (descriptor.GetTotal() != 0)
 		{
-			if (ByteHelper.wd(descriptor.GetTotal()) == 0)
+			if (ByteHelper.GetNodeType(descriptor.GetTotal()) == 0)
 			{
 				nodeData.SetSecondary(ReadInlineRecords(blocks, descriptor));
 			}
@@ -140,7 +140,7 @@ internal sealed class NodeReader
 
 		for(int blockIndex = 0; blockIndex < blocks.Length; blockIndex++)
 		{
-			Stream stream = ByteHelper.Store(blocks[blockIndex].GetData());
+			Stream stream = ByteHelper.ToStream(blocks[blockIndex].GetData());
 
 			int count = (int)(stream.Length / (long)stride);
 
@@ -160,7 +160,7 @@ internal sealed class NodeReader
 	{
 
         byte[] data = ReadBlockData(blocks, new FileOffset(descriptor.GetTotal()));
-        Stream stream = ByteHelper.Store(data);
+        Stream stream = ByteHelper.ToStream(data);
 
 	    int stride = descriptor.GetStrides()[3];
 		int count = (int)(stream.Length/stride);
@@ -178,7 +178,7 @@ internal sealed class NodeReader
 	private LeafEntry FindLeafEntry(PstBlockStream[] blocks, FileOffset offset, byte level, uint key)
 	{
 		byte[] data = ReadBlockData(blocks, offset);
-		Stream stream = ByteHelper.Store(data);
+		Stream stream = ByteHelper.ToStream(data);
 
 		PageStream pageStream = new PageStream(stream, GetFile());
 
@@ -212,11 +212,11 @@ internal sealed class NodeReader
 
 		foreach(PageEntry entry in entries)
 		{
-			uint entryKey = BitConverter.ToUInt32(entry.ni(), 0);
+			uint entryKey = BitConverter.ToUInt32(entry.GetKey(), 0);
 
 			if(key >= entryKey)
 			{
-				return FindLeafEntry(blocks, entry.ahd(), (byte)(level - 1), key);
+				return FindLeafEntry(blocks, entry.GetChild(), (byte)(level - 1), key);
 			}
 		}
 
@@ -227,7 +227,7 @@ internal sealed class NodeReader
 	private NodeDescriptor ReadDescriptor(PstBlockStream[] blocks, BTreeHeader header)
 	{
 		byte[] data = ReadBlockData(blocks, header.GetOffset());
-		Stream stream = ByteHelper.Store(data);
+		Stream stream = ByteHelper.ToStream(data);
 
 		NodeDescriptor descriptor = new NodeDescriptor(stream);
 
@@ -256,7 +256,7 @@ internal sealed class NodeReader
 		PageReader page = ReadPage(blocks, header.GetOffset());
 
 		List<IndexRecord> records = new List<IndexRecord>();
-		CollectIndexRecords(blocks, page.ahc(), page.nd(), ref records);
+		CollectIndexRecords(blocks, page.GetRoot(), page.GetLevels(), ref records);
 
 		result = records.ToArray();
 
@@ -266,7 +266,7 @@ internal sealed class NodeReader
 	private void CollectIndexRecords(PstBlockStream[] blocks, FileOffset offset, byte level, ref List<IndexRecord> records)
 	{
 		byte[] data = ReadBlockData(blocks, offset);
-		Stream stream = ByteHelper.Store(data);
+		Stream stream = ByteHelper.ToStream(data);
 
 		if(level == 0)
 		{
@@ -282,14 +282,14 @@ internal sealed class NodeReader
 		for(int index = 0; index < entryCount; index++)
 		{
 			PageEntry entry = new PageEntry(stream, 2);
-			CollectIndexRecords(blocks, entry.ahd(), (byte)(level - 1), ref records);
+			CollectIndexRecords(blocks, entry.GetChild(), (byte)(level - 1), ref records);
 		}
 	}
 
 	private PageReader ReadPage(PstBlockStream[] blocks, FileOffset offset)
 	{
 		byte[] data = ReadBlockData(blocks, offset);
-		Stream stream = ByteHelper.Store(data);
+		Stream stream = ByteHelper.ToStream(data);
 
 		PageReader page = new PageReader(stream);
 
@@ -299,7 +299,7 @@ internal sealed class NodeReader
 	private BTreeHeader ReadHeader(PstBlockStream[] blocks)
 	{
 		PstBlockStream block = blocks[0];
-		Stream stream = ByteHelper.Store(block.GetData());
+		Stream stream = ByteHelper.ToStream(block.GetData());
 
 		BTreeHeader header = new BTreeHeader(stream);
 
@@ -327,7 +327,7 @@ internal sealed class NodeReader
 		block = blocks[pageIndex];
 
 
-		Stream stream = ByteHelper.Store(block.GetData());
+		Stream stream = ByteHelper.ToStream(block.GetData());
 
 		ushort tableOffset = ByteHelper.ReadUInt16(stream);
 		if(tableOffset >= stream.Length)

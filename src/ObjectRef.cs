@@ -12,7 +12,7 @@ internal sealed class ObjectRef
 	public ObjectRef(Stream stream)
 	{
 		flags = ByteHelper.ReadUInt32(stream);
-		guid = ByteHelper.ake(stream);
+		guid = ByteHelper.ReadGuid(stream);
 		node = new NodeId(stream);
 	}
 

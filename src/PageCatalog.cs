@@ -77,7 +77,7 @@ internal sealed class PageCatalog
 
 		if (data != null)
 		{
-			text = ByteHelper.Store(GetFile(), data);
+			text = ByteHelper.ReadString(GetFile(), data);
 		}
 
 		return text;

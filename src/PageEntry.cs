@@ -15,12 +15,12 @@ internal sealed class PageEntry
 		child = new FileOffset(stream);
 	}
 
-	public byte[] ni()
+	public byte[] GetKey()
 	{
 		return key;
 	}
 
-	public FileOffset ahd()
+	public FileOffset GetChild()
 	{
 		return child;
 	}

@@ -24,12 +24,12 @@ internal sealed class PageReader
 		root = new FileOffset(stream);
 	}
 
-	public FileOffset ahc()
+	public FileOffset GetRoot()
 	{
 		return root;
 	}
 
-	public byte nd()
+	public byte GetLevels()
 	{
 		return levels;
 	}

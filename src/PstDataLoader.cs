@@ -178,7 +178,7 @@ internal sealed class PstDataLoader
     {
         string blockIdentifier = nodeIdentifier.GetRawValue().ToString() + "-" + blockType.ToString();
         PstBlockStream[] result;
-        result = this.pageDataBlockDictionary.mf(blockIdentifier);
+        result = this.pageDataBlockDictionary.Get(blockIdentifier);
         if (result == null)
         {
             PstBlockDescriptor leaf = this.FindBlock(nodeIdentifier.GetRawValue());
@@ -212,7 +212,7 @@ internal sealed class PstDataLoader
                     result = tempList.ToArray();
                 }
             }
-            this.pageDataBlockDictionary.me(blockIdentifier, result);
+            this.pageDataBlockDictionary.Add(blockIdentifier, result);
         }
 
         return result;
@@ -258,12 +258,12 @@ internal sealed class PstDataLoader
                 break;
             case 0x01:
                 {
-                    ByteHelper.wd(block.GetData(), false);
+                    ByteHelper.Permute(block.GetData(), false);
                 }
                 break;
             case 0x02:
                 {
-                    ByteHelper.wd(block.GetData(), (uint)block.GetEntry().GetNodeIdValue().GetRawValue());
+                    ByteHelper.Cycle(block.GetData(), (uint)block.GetEntry().GetNodeIdValue().GetRawValue());
                 }
                 break;
             default:

@@ -15,7 +15,7 @@ internal sealed partial class PstValueReader
         var length = data.GetPrimary().GetStrides()[3] - start;
         foreach (PageRecord page in data.GetSecondary())
         {
-            byte[] block = ByteHelper.wd(page.GetPayload(), start, length);
+            byte[] block = ByteHelper.Slice(page.GetPayload(), start, length);
             yield return factory(data, page, block, reader);
         }
     }

@@ -51,7 +51,7 @@ internal sealed partial class PstValueReader
     /// </summary>
     public static T ReadIfMatch<T>(byte[] data, BranchEntry entry, byte[] mask, PstValueReader.ReaderFunc<T> reader)
     {
-        if (ByteHelper.Store(mask, entry.GetSize()))
+        if (ByteHelper.IsCellPresent(mask, entry.GetSize()))
         {
             return reader(data, entry.GetIndex(), entry.GetFlags());
         }
@@ -91,7 +91,7 @@ internal sealed partial class PstValueReader
         }
         // A record takes priority over blockId as the source the reference is resolved against.
         byte[] buffer = (this.record == null) ? this.GetFile().GetBlockReader().ReadBlock(this.blockId, val) : this.GetFile().GetBlockReader().ReadBlock(this.record, val);
-        result = ByteHelper.Store(this.GetFile(), buffer);
+        result = ByteHelper.ReadString(this.GetFile(), buffer);
         return result;
     }
 
@@ -158,7 +158,7 @@ internal sealed partial class PstValueReader
     {
         // A signed 64-bit file-time count, converted by the helper.
         long fileTime = BitConverter.ToInt64(byteList, (int)headerOffset);
-        DateTime dateTime = ByteHelper.Store(fileTime);
+        DateTime dateTime = ByteHelper.ToDateTime(fileTime);
         return dateTime;
     }
 
@@ -173,7 +173,7 @@ internal sealed partial class PstValueReader
             return null;
         }
         byte[] array = (this.record == null) ? this.GetFile().GetBlockReader().ReadBlock(this.blockId, val) : this.GetFile().GetBlockReader().ReadBlock(this.record, val);
-        Stream source = ByteHelper.Store(array);
+        Stream source = ByteHelper.ToStream(array);
         return new ObjectRef(source);
     }
 }

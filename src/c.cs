@@ -227,18 +227,18 @@ internal sealed class ContentNode
 				SetGuid(new System.Guid(context.ReadBlock(nodeId, record.GetDataValue())));
 				break;
 			case 12289:
-				SetName(ByteHelper.Store(context.GetFile(), context.ReadBlock(nodeId, record.GetDataValue())));
+				SetName(ByteHelper.ReadString(context.GetFile(), context.ReadBlock(nodeId, record.GetDataValue())));
 				break;
 			case 13792:
-				bodyStream = ByteHelper.Store(context.ReadBlock(nodeId, record.GetDataValue()));
+				bodyStream = ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()));
 				SetBody(new ObjectRef(bodyStream));
 				break;
 			case 13795:
-				htmlStream = ByteHelper.Store(context.ReadBlock(nodeId, record.GetDataValue()));
+				htmlStream = ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()));
 				SetHtml(new ObjectRef(htmlStream));
 				break;
 			case 13799:
-				rtfStream = ByteHelper.Store(context.ReadBlock(nodeId, record.GetDataValue()));
+				rtfStream = ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()));
 				SetRtf(new ObjectRef(rtfStream));
 				break;
 			case 26623:
@@ -307,7 +307,7 @@ internal sealed class FileContext
 			case 3:
 				{
 					byte[] entryBytes = ReadBlock(97ul, record.GetDataValue());
-					System.IO.Stream stream = ByteHelper.Store(entryBytes);
+					System.IO.Stream stream = ByteHelper.ToStream(entryBytes);
 					// Each IndexEntry consumes 8 bytes (a uint and two ushorts); the loop relies
 					// on the entry constructor advancing the stream until it reaches the end.
 					while (stream.Position < stream.Length)
@@ -349,9 +349,9 @@ internal sealed class FileContext
 	public byte[] ReadBlock(MessageRecord message, uint blockId)
 	{
 		byte[] data = null;
-		// Same split as the node overload, except that the message record supplies the ids: agk
-		// for the data tree and it for sub-nodes.
-		if (ByteHelper.akh(blockId))
+		// Same split as the node overload, except that the message record supplies the ids:
+		// GetFirstRef for the data tree and GetSecondRef for sub-nodes.
+		if (ByteHelper.IsHeapId(blockId))
 		{
 			FileOffset offset = new FileOffset(blockId);
 			PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeValues(message.GetFirstRef(), NodeKind.DataTree);
@@ -360,16 +360,16 @@ internal sealed class FileContext
 		else
 		{
 			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(message.GetSecondRef(), (ulong)blockId);
-			data = ByteHelper.wd((System.Collections.Generic.IEnumerable<PstBlockStream>)subBlocks);
+			data = ByteHelper.JoinData(subBlocks);
 		}
 		return data;
 	}
 	public byte[] ReadBlock(ulong nodeId, uint blockId)
 	{
 		byte[] data = null;
-		// akh decides whether the id is resolved against the node's own blocks with a FileOffset
+		// IsHeapId decides whether the id is resolved against the node's own blocks with a FileOffset
 		// or looked up as a sub-node under the descriptor's parent.
-		if (ByteHelper.akh(blockId))
+		if (ByteHelper.IsHeapId(blockId))
 		{
 			FileOffset offset = new FileOffset(blockId);
 			PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNode(nodeId);
@@ -379,7 +379,7 @@ internal sealed class FileContext
 		{
 			PstDescriptorEntry descriptor = GetFile().GetNodeIndex().FindNode(nodeId);
 			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(descriptor.GetParentId(), (ulong)blockId);
-			data = ByteHelper.wd((System.Collections.Generic.IEnumerable<PstBlockStream>)subBlocks);
+			data = ByteHelper.JoinData(subBlocks);
 		}
 		return data;
 	}

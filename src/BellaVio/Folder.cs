@@ -108,12 +108,12 @@ namespace BellaVio
             IndexRecord[] properties = this.GetStore().GetRecipientTable().ReadIndexRecords(this.folderNodeId);
             this.ApplyProperties(properties);
             NodeData table;
-            table = this.GetStore().GetRecipientTable().ReadNodeData(ByteHelper.wd(this.folderNodeId));
+            table = this.GetStore().GetRecipientTable().ReadNodeData(ByteHelper.GetHierarchyTableId(this.folderNodeId));
             if (table != null)
             {
                 this.LoadSubFolders(table);
             }
-            table = this.GetStore().GetRecipientTable().ReadNodeData(ByteHelper.we(this.folderNodeId));
+            table = this.GetStore().GetRecipientTable().ReadNodeData(ByteHelper.GetContentsTableId(this.folderNodeId));
             if (table != null)
             {
                 this.LoadMails(table);
@@ -138,7 +138,7 @@ namespace BellaVio
                         {
                             if (item.GetDataValue() > 0)
                             {
-                                this.SetDisplayName(ByteHelper.Store(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
+                                this.SetDisplayName(ByteHelper.ReadString(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
                             }
                         }
                         break;
@@ -146,7 +146,7 @@ namespace BellaVio
                         {
                             if (item.GetDataValue() > 0)
                             {
-                                this.SetCommentText(ByteHelper.Store(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
+                                this.SetCommentText(ByteHelper.ReadString(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
                             }
                         }
                         break;
@@ -169,7 +169,7 @@ namespace BellaVio
                         {
                             if (item.GetDataValue() > 0)
                             {
-                                this.SetContainerClassName(ByteHelper.Store(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
+                                this.SetContainerClassName(ByteHelper.ReadString(this.GetStore(), this.GetStore().GetBlockReader().ReadBlock(this.folderNodeId, item.GetDataValue())));
                             }
                         }
                         break;
@@ -179,14 +179,14 @@ namespace BellaVio
         
         void LoadMails(NodeData table)
         {
-            ulong nid = ByteHelper.we(this.folderNodeId);
+            ulong nid = ByteHelper.GetContentsTableId(this.folderNodeId);
             PstValueReader heap = new PstValueReader(nid, this.GetStore());
             this.SetMailItems(PstValueReader.Enumerate<PageCatalog>(table, heap, new PstValueReader.EnumeratorFactory<PageCatalog>(this.ReadMail)));
         }
 
         void LoadSubFolders(NodeData table)
         {
-            ulong nid = ByteHelper.wd(this.folderNodeId);
+            ulong nid = ByteHelper.GetHierarchyTableId(this.folderNodeId);
             PstValueReader heap = new PstValueReader(nid, this.GetStore());
             this.SetChildFolders(PstValueReader.Enumerate<Folder>(table, heap, new PstValueReader.EnumeratorFactory<Folder>(this.ReadSubFolder)));
         }
@@ -197,7 +197,7 @@ namespace BellaVio
             uint mailNID;
             foreach (BranchEntry cell in table.GetPrimary().GetBranches())
             {
-                if (ByteHelper.aki(cell.GetKey()) == 26610) //=0x67F2
+                if (ByteHelper.GetPropertyId(cell.GetKey()) == 26610) //=0x67F2
                 {
                     mailNID = PstValueReader.ReadIfMatch<uint>(row.GetPayload(), cell, subnodeDataID, new PstValueReader.ReaderFunc<uint>(heap.ReadUInt32));
                     mail = new PageCatalog(mailNID, this.GetStore());
@@ -213,7 +213,7 @@ namespace BellaVio
             uint folderNID;
             foreach (BranchEntry cell in table.GetPrimary().GetBranches())
             {
-                if (ByteHelper.aki(cell.GetKey()) == 26610) //=0x67F2
+                if (ByteHelper.GetPropertyId(cell.GetKey()) == 26610) //=0x67F2
                 {
                     folderNID = PstValueReader.ReadIfMatch<uint>(row.GetPayload(), cell, subnodeDataID, new PstValueReader.ReaderFunc<uint>(heap.ReadUInt32));
                     folder = new Folder(folderNID, this.GetStore());

@@ -382,7 +382,7 @@ namespace BellaVio
                 else
                 {
                     // Compile message header and search for info
-                    TextHolder ti = ByteHelper.wd(_TransportHeader);
+                    TextHolder ti = ByteHelper.FindFromAddress(_TransportHeader);
 
                     // An empty result from the header is treated as not found, so the property
                     // returns null rather than an empty string.
@@ -512,7 +512,7 @@ namespace BellaVio
             foreach (MessageRecord node in recipient_nodes)
             {
                 // Recipient tables have node type 0x12.
-                uint kind = ByteHelper.wd(node.ToPageRef().GetValue());
+                uint kind = ByteHelper.GetNodeType(node.ToPageRef().GetValue());
                 // Only nodes of kind 18 are read. If several match, the last one replaces the
                 // earlier recipient lists.
                 if (kind == 18)
@@ -535,7 +535,7 @@ namespace BellaVio
             Recipient r = new Recipient();
             foreach (BranchEntry entry in recipient_data.GetPrimary().GetBranches())
             {
-                switch (ByteHelper.aki(entry.GetKey()))
+                switch (ByteHelper.GetPropertyId(entry.GetKey()))
                 {
                     // Skipped on purpose: this key is never read into the recipient.
                     case 0x39FF:
@@ -590,7 +590,7 @@ namespace BellaVio
                     case 0x0037:
                         // A zero reference means there is no value, so Subject stays null.
                         if (kvp.GetDataValue() > 0)
-                            SetSubject(ByteHelper.wd(_Catalog.GetFile(), get_ByteProperty(kvp.GetDataValue())));
+                            SetSubject(ByteHelper.ReadSubject(_Catalog.GetFile(), get_ByteProperty(kvp.GetDataValue())));
                         break;
                     case 0x0E04: SetToLine(get_UnicodeProperty(kvp.GetDataValue())); break;
                     case 0x0E03: SetCcLine(get_UnicodeProperty(kvp.GetDataValue())); break;
@@ -612,7 +612,7 @@ namespace BellaVio
             DateTime r = DateTime.MinValue;
             byte[] bytes = get_ByteProperty(reference);
             if (bytes != null)
-                r = ByteHelper.Store(BitConverter.ToInt64(bytes, 0));
+                r = ByteHelper.ToDateTime(BitConverter.ToInt64(bytes, 0));
             return r;
         }
 
@@ -622,7 +622,7 @@ namespace BellaVio
             string r = null;
             byte[] bytes = get_ByteProperty(reference);
             if (bytes != null)
-                r = ByteHelper.Store(_Catalog.GetFile(), bytes);
+                r = ByteHelper.ReadString(_Catalog.GetFile(), bytes);
             return r;
         }
 
@@ -701,7 +701,7 @@ namespace BellaVio
                 if (bytes != null)
                 {
                     // Try to detect Encoding from HTML tags ourselves.
-                    Encoding detect = ByteHelper.we(bytes);
+                    Encoding detect = ByteHelper.GetHtmlEncoding(bytes);
                     // Set as a side effect, so ContentHtmlEncoding stays null until ContentHtml
                     // has been read at least once.
                     this.SetContentHtmlEncoding(detect);

@@ -86,9 +86,9 @@ public class BodyTests
     [Fact]
     public void EitherDeclarationFormWinsOverTheDetectorAndAnUnknownNameDoesNot()
     {
-        Assert.Equal("koi8-r", ByteHelper.we(Html("<meta charset=\"KOI8-R\">", French, "windows-1252")).WebName);
-        Assert.Equal("iso-8859-5", ByteHelper.we(Html("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-5\">", French, "windows-1252")).WebName);
-        Assert.Equal("windows-1252", ByteHelper.we(Html("<meta charset='x-no-such-charset'>", French, "windows-1252")).WebName);
+        Assert.Equal("koi8-r", ByteHelper.GetHtmlEncoding(Html("<meta charset=\"KOI8-R\">", French, "windows-1252")).WebName);
+        Assert.Equal("iso-8859-5", ByteHelper.GetHtmlEncoding(Html("<meta http-equiv=\"Content-Type\" content=\"text/html; charset=iso-8859-5\">", French, "windows-1252")).WebName);
+        Assert.Equal("windows-1252", ByteHelper.GetHtmlEncoding(Html("<meta charset='x-no-such-charset'>", French, "windows-1252")).WebName);
     }
 
     [Fact]
@@ -97,7 +97,7 @@ public class BodyTests
         foreach (string[] c in new[] { new[] { Korean, "euc-kr" }, new[] { Chinese, "gb2312" }, new[] { French, "windows-1252" } })
         {
             byte[] html = Html("", c[0], c[1]);
-            Encoding found = ByteHelper.we(html);
+            Encoding found = ByteHelper.GetHtmlEncoding(html);
             Assert.Equal(c[1], found.WebName);
             Assert.Contains(c[0], found.GetString(html));
         }
@@ -112,12 +112,12 @@ public class BodyTests
         try
         {
             PstFile.DefaultHtmlEncoding = Encoding.GetEncoding("iso-8859-2");
-            Assert.Equal("iso-8859-2", ByteHelper.we(ascii).WebName);
-            Assert.Equal("iso-8859-2", ByteHelper.we(utf8).WebName);
+            Assert.Equal("iso-8859-2", ByteHelper.GetHtmlEncoding(ascii).WebName);
+            Assert.Equal("iso-8859-2", ByteHelper.GetHtmlEncoding(utf8).WebName);
             // A declared name that .NET refuses with NotSupportedException rather than ArgumentException.
-            Assert.Equal("iso-8859-2", ByteHelper.we(Html("<meta charset=\"utf-7\">", "plain text", "us-ascii")).WebName);
+            Assert.Equal("iso-8859-2", ByteHelper.GetHtmlEncoding(Html("<meta charset=\"utf-7\">", "plain text", "us-ascii")).WebName);
             PstFile.DefaultHtmlEncoding = null;
-            Assert.Equal("utf-8", ByteHelper.we(ascii).WebName);
+            Assert.Equal("utf-8", ByteHelper.GetHtmlEncoding(ascii).WebName);
         }
         finally
         {

@@ -134,12 +134,12 @@ public class EnvelopeTests
         using (PstFile ost = Open(TestData.Ost))
         {
             // Real headers: "Name" <addr> below "Received: from" lines, and a bare address.
-            Assert.Equal("email@mail.onedrive.com", ByteHelper.wd(Find(ost, "Get started with OneDrive").TransportHeader).GetText());
-            Assert.Equal("dlsmith@pplweb.com", ByteHelper.wd(Find(enron, "West Texas Capacity").TransportHeader).GetText());
+            Assert.Equal("email@mail.onedrive.com", ByteHelper.FindFromAddress(Find(ost, "Get started with OneDrive").TransportHeader).GetText());
+            Assert.Equal("dlsmith@pplweb.com", ByteHelper.FindFromAddress(Find(enron, "West Texas Capacity").TransportHeader).GetText());
         }
-        Assert.Equal("a@b.c", ByteHelper.wd("To: x@y.z\r\nfrom:\ta@b.c  \r\nSubject: s\r\n").GetText());
-        Assert.Null(ByteHelper.wd("To: x@y.z\r\nReply-From: a@b.c\r\n").GetText());
-        Assert.Null(ByteHelper.wd((string)null).GetText());
+        Assert.Equal("a@b.c", ByteHelper.FindFromAddress("To: x@y.z\r\nfrom:\ta@b.c  \r\nSubject: s\r\n").GetText());
+        Assert.Null(ByteHelper.FindFromAddress("To: x@y.z\r\nReply-From: a@b.c\r\n").GetText());
+        Assert.Null(ByteHelper.FindFromAddress(null).GetText());
     }
 
     [Fact]
@@ -147,11 +147,11 @@ public class EnvelopeTests
     {
         using (PstFile pst = Open(TestData.Ost))
         {
-            Assert.Equal("RE: Hi", ByteHelper.wd(pst, Encoding.Unicode.GetBytes("\u0001\u0001RE: Hi\0")));
-            Assert.Equal("", ByteHelper.wd(pst, Encoding.Unicode.GetBytes("\u0001\u0001\0")));
-            Assert.Equal("Hi \u0001\u0001", ByteHelper.wd(pst, Encoding.Unicode.GetBytes("Hi \u0001\u0001")));
+            Assert.Equal("RE: Hi", ByteHelper.ReadSubject(pst, Encoding.Unicode.GetBytes("\u0001\u0001RE: Hi\0")));
+            Assert.Equal("", ByteHelper.ReadSubject(pst, Encoding.Unicode.GetBytes("\u0001\u0001\0")));
+            Assert.Equal("Hi \u0001\u0001", ByteHelper.ReadSubject(pst, Encoding.Unicode.GetBytes("Hi \u0001\u0001")));
             pst.SetIndexed(false);
-            Assert.Equal("Café", ByteHelper.wd(pst, new byte[] { 1, 1, (byte)'C', (byte)'a', (byte)'f', 0xE9, 0 }));
+            Assert.Equal("Café", ByteHelper.ReadSubject(pst, new byte[] { 1, 1, (byte)'C', (byte)'a', (byte)'f', 0xE9, 0 }));
         }
     }
 

@@ -73,8 +73,8 @@ public class StoreTests
                 continue;
             int at = (int)BitConverter.ToInt64(pst, entry + 8);
             byte[] block = pst.AsSpan(at, BitConverter.ToUInt16(pst, entry + 16)).ToArray();
-            ByteHelper.wd(block, false);
-            ByteHelper.wd(block, (uint)id);
+            ByteHelper.Permute(block, false);
+            ByteHelper.Cycle(block, (uint)id);
             block.CopyTo(pst, at);
         }
     }
