@@ -1,13 +1,13 @@
 internal sealed class ClassScorer : Scorer
 {
-	private static float[] ht;
-	private static float hu;
-	private static float[] hv;
-	private static float hw;
+	private static float[] distribution;
+	private static float distributionWeight;
+	private static float[] secondaryDistribution;
+	private static float secondaryWeight;
 
 	public ClassScorer()
 	{
-		ht = new float[]
+		distribution = new float[]
 		{
 			0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f,
 			0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f,
@@ -16,8 +16,8 @@ internal sealed class ClassScorer : Scorer
 			0.010347f, 0.013103f, 0.015371f, 0.012502f, 0.007436f, 0.018253f, 0.014134f, 0.008907f, 0.005411f, 0.00957f, 0.013598f, 0.006092f, 0.007409f, 0.008432f, 0.005816f, 0.009349f,
 			0.005472f, 0.00717f, 0.00742f, 0.003681f, 0.007523f, 0.00461f, 0.006154f, 0.003348f, 0.005074f, 0.005922f, 0.005254f, 0.004682f, 0.002093f, 0.0f
 		};
-		hu = 0.715599f;
-		hv = new float[]
+		distributionWeight = 0.715599f;
+		secondaryDistribution = new float[]
 		{
 			0.028933f, 0.011371f, 0.011053f, 0.007232f, 0.010192f, 0.004093f, 0.015043f, 0.011752f, 0.022387f, 0.00841f, 0.012448f, 0.007473f, 0.003594f, 0.007139f, 0.018912f, 0.006083f,
 			0.003302f, 0.010215f, 0.008791f, 0.024236f, 0.014107f, 0.014108f, 0.010303f, 0.009728f, 0.007877f, 0.009719f, 0.007952f, 0.021028f, 0.005764f, 0.009341f, 0.006591f, 0.012517f,
@@ -26,26 +26,26 @@ internal sealed class ClassScorer : Scorer
 			0.006025f, 0.021804f, 0.024248f, 0.015895f, 0.003768f, 0.010171f, 0.010007f, 0.010178f, 0.008316f, 0.006832f, 0.006364f, 0.009141f, 0.009148f, 0.012081f, 0.011914f, 0.004464f,
 			0.014257f, 0.006907f, 0.011292f, 0.018622f, 0.008149f, 0.004636f, 0.006612f, 0.013478f, 0.012614f, 0.005186f, 0.048285f, 0.006816f, 0.006743f, 0.008671f
 		};
-		hw = 0.284401f;
+		secondaryWeight = 0.284401f;
 	}
 
 	public override float[] GetDistribution()
 	{
-		return ht;
+		return distribution;
 	}
 
 	public override float GetDistributionWeight()
 	{
-		return hu;
+		return distributionWeight;
 	}
 
 	public override float[] GetSecondaryDistribution()
 	{
-		return hv;
+		return secondaryDistribution;
 	}
 
 	public override float GetSecondaryWeight()
 	{
-		return hw;
+		return secondaryWeight;
 	}
 }

@@ -1,68 +1,68 @@
 internal sealed class CountDecoder : DecoderBase
 {
-	private static int[] ht;
-	private static int[] hu;
-	private static int hv;
-	private static string hw;
+	private static int[] patterns;
+	private static int[] codes;
+	private static int codeCount;
+	private static string label;
 
 	public CountDecoder()
 	{
-		ht = new int[32];
-		ht[0] = 0x22222221; ht[1] = 0x00222222;
-		ht[2] = 0x22222222;
-		ht[3] = 0x22220222;
-		ht[4] = 0x22222222;
-		ht[5] = 0x22222222; ht[6] = 0x22222222;
-		ht[7] = 0x22222222;
-		ht[8] = 0x22222222;
-		ht[9] = 0x22222222; ht[10] = 0x22222222;
-		ht[11] = 0x22222222;
-		ht[12] = 0x22222222;
-		ht[13] = 0x22222222;
-		ht[14] = 0x22222222;
-		ht[15] = 0x22222222;
-		ht[16] = 0x22222202; ht[17] = 0x01012122;
-		ht[18] = 0x22222220;
-		ht[19] = 0x11012122;
-		ht[20] = 0x22222222;
-		ht[21] = 0x22222222;
-		ht[22] = 0x22222222;
-		ht[23] = 0x22222222;
-		ht[24] = 0x11111111;
-		ht[25] = 0x11111111;
-		ht[26] = 0x21111111;
-		ht[27] = 0x11111111;
-		ht[28] = 0x11111111;
-		ht[29] = 0x11111111;
-		ht[30] = 0x21111111;
-		ht[31] = 0x11111111;
+		patterns = new int[32];
+		patterns[0] = 0x22222221; patterns[1] = 0x00222222;
+		patterns[2] = 0x22222222;
+		patterns[3] = 0x22220222;
+		patterns[4] = 0x22222222;
+		patterns[5] = 0x22222222; patterns[6] = 0x22222222;
+		patterns[7] = 0x22222222;
+		patterns[8] = 0x22222222;
+		patterns[9] = 0x22222222; patterns[10] = 0x22222222;
+		patterns[11] = 0x22222222;
+		patterns[12] = 0x22222222;
+		patterns[13] = 0x22222222;
+		patterns[14] = 0x22222222;
+		patterns[15] = 0x22222222;
+		patterns[16] = 0x22222202; patterns[17] = 0x01012122;
+		patterns[18] = 0x22222220;
+		patterns[19] = 0x11012122;
+		patterns[20] = 0x22222222;
+		patterns[21] = 0x22222222;
+		patterns[22] = 0x22222222;
+		patterns[23] = 0x22222222;
+		patterns[24] = 0x11111111;
+		patterns[25] = 0x11111111;
+		patterns[26] = 0x21111111;
+		patterns[27] = 0x11111111;
+		patterns[28] = 0x11111111;
+		patterns[29] = 0x11111111;
+		patterns[30] = 0x21111111;
+		patterns[31] = 0x11111111;
 
-		hu = new int[3];
-		hu[0] = 0x22111031;
-		hu[1] = 0x14510412;
-		hu[2] = 0x00000041;
-		hw = "windows-1252";
-		hv = 3;
+		codes = new int[3];
+		codes[0] = 0x22111031;
+		codes[1] = 0x14510412;
+		codes[2] = 0x00000041;
+		label = "windows-1252";
+		codeCount = 3;
 	}
 
 	public override int[] GetPatterns()
 	{
-		return ht;
+		return patterns;
 	}
 
 	public override int[] GetCodes()
 	{
-		return hu;
+		return codes;
 	}
 
 	public override int GetCodeCount()
 	{
-		return hv;
+		return codeCount;
 	}
 
 	public override string GetLabel()
 	{
-		return hw;
+		return label;
 	}
 
 	public override bool IsTerminal()

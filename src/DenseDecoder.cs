@@ -1,70 +1,70 @@
 internal sealed class DenseDecoder : DecoderBase
 {
-	private static int[] ht;
-	private static int[] hu;
-	private static int hv;
-	private static string hw;
+	private static int[] patterns;
+	private static int[] codes;
+	private static int codeCount;
+	private static string label;
 
 	public DenseDecoder()
 	{
-		ht = new int[32];
-		ht[0] = 0x44444444; ht[1] = 0x55444444;
-		ht[2] = 0x44444444;
-		ht[3] = 0x44445444;
-		ht[4] = 0x44444444;
-		ht[5] = 0x44444444; ht[6] = 0x44444444;
-		ht[7] = 0x44444444;
-		ht[8] = 0x44444444;
-		ht[9] = 0x44444444; ht[10] = 0x44444444;
-		ht[11] = 0x44444444;
-		ht[12] = 0x44444444;
-		ht[13] = 0x44444444;
-		ht[14] = 0x44444444;
-		ht[15] = 0x44444444;
-		ht[16] = 0x55555555; ht[17] = 0x31555555;
-		ht[18] = 0x55555555;
-		ht[19] = 0x55555555;
-		ht[20] = 0x22222225;
-		ht[21] = 0x22222222;
-		ht[22] = 0x22222222;
-		ht[23] = 0x22222222;
-		ht[24] = 0x22222222;
-		ht[25] = 0x22222222;
-		ht[26] = 0x22222222;
-		ht[27] = 0x22222222;
-		ht[28] = 0x00000000;
-		ht[29] = 0x00000000;
-		ht[30] = 0x00000000;
-		ht[31] = 0x50000000;
+		patterns = new int[32];
+		patterns[0] = 0x44444444; patterns[1] = 0x55444444;
+		patterns[2] = 0x44444444;
+		patterns[3] = 0x44445444;
+		patterns[4] = 0x44444444;
+		patterns[5] = 0x44444444; patterns[6] = 0x44444444;
+		patterns[7] = 0x44444444;
+		patterns[8] = 0x44444444;
+		patterns[9] = 0x44444444; patterns[10] = 0x44444444;
+		patterns[11] = 0x44444444;
+		patterns[12] = 0x44444444;
+		patterns[13] = 0x44444444;
+		patterns[14] = 0x44444444;
+		patterns[15] = 0x44444444;
+		patterns[16] = 0x55555555; patterns[17] = 0x31555555;
+		patterns[18] = 0x55555555;
+		patterns[19] = 0x55555555;
+		patterns[20] = 0x22222225;
+		patterns[21] = 0x22222222;
+		patterns[22] = 0x22222222;
+		patterns[23] = 0x22222222;
+		patterns[24] = 0x22222222;
+		patterns[25] = 0x22222222;
+		patterns[26] = 0x22222222;
+		patterns[27] = 0x22222222;
+		patterns[28] = 0x00000000;
+		patterns[29] = 0x00000000;
+		patterns[30] = 0x00000000;
+		patterns[31] = 0x50000000;
 
-		hu = new int[5];
-		hu[0] = 0x11105343;
-		hu[1] = 0x22221111;
-		hu[2] = 0x11101022;
-		hu[3] = 0x13111011;
-		hu[4] = 0x00001113;
-		hw = StringTable.GetString(-1747265968);
-		hv = 6;
+		codes = new int[5];
+		codes[0] = 0x11105343;
+		codes[1] = 0x22221111;
+		codes[2] = 0x11101022;
+		codes[3] = 0x13111011;
+		codes[4] = 0x00001113;
+		label = StringTable.GetString(-1747265968);
+		codeCount = 6;
 	}
 
 	public override int[] GetPatterns()
 	{
-		return ht;
+		return patterns;
 	}
 
 	public override int[] GetCodes()
 	{
-		return hu;
+		return codes;
 	}
 
 	public override int GetCodeCount()
 	{
-		return hv;
+		return codeCount;
 	}
 
 	public override string GetLabel()
 	{
-		return hw;
+		return label;
 	}
 
 	public override bool IsTerminal()

@@ -1,13 +1,13 @@
 internal sealed class SpanScorer : Scorer
 {
-	private static float[] ht;
-	private static float hu;
-	private static float[] hv;
-	private static float hw;
+	private static float[] distribution;
+	private static float distributionWeight;
+	private static float[] secondaryDistribution;
+	private static float secondaryWeight;
 
 	public SpanScorer()
 	{
-		ht = new float[]
+		distribution = new float[]
 		{
 			0.011628f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.011628f,
 			0.012403f, 0.009302f, 0.003876f, 0.017829f, 0.037209f, 0.008527f, 0.010078f, 0.01938f, 0.054264f, 0.010078f, 0.041085f, 0.02093f, 0.018605f, 0.010078f, 0.013178f, 0.016279f,
@@ -16,8 +16,8 @@ internal sealed class SpanScorer : Scorer
 			0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.00155f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f,
 			0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f, 0.0f
 		};
-		hu = 0.586533f;
-		hv = new float[]
+		distributionWeight = 0.586533f;
+		secondaryDistribution = new float[]
 		{
 			0.006202f, 0.031008f, 0.005426f, 0.003101f, 0.00155f, 0.003101f, 0.082171f, 0.014729f, 0.006977f, 0.00155f, 0.013953f, 0.0f, 0.013953f, 0.010078f, 0.008527f, 0.006977f,
 			0.004651f, 0.003101f, 0.003101f, 0.003101f, 0.008527f, 0.003101f, 0.005426f, 0.005426f, 0.005426f, 0.003101f, 0.00155f, 0.006202f, 0.014729f, 0.010853f, 0.0f, 0.011628f,
@@ -26,26 +26,26 @@ internal sealed class SpanScorer : Scorer
 			0.011628f, 0.004651f, 0.010853f, 0.012403f, 0.017829f, 0.005426f, 0.024806f, 0.0f, 0.006202f, 0.0f, 0.082171f, 0.015504f, 0.004651f, 0.0f, 0.006977f, 0.004651f,
 			0.0f, 0.008527f, 0.012403f, 0.004651f, 0.003876f, 0.003101f, 0.022481f, 0.024031f, 0.00155f, 0.047287f, 0.009302f, 0.00155f, 0.005426f, 0.017054f
 		};
-		hw = 0.413467f;
+		secondaryWeight = 0.413467f;
 	}
 
 	public override float[] GetDistribution()
 	{
-		return ht;
+		return distribution;
 	}
 
 	public override float GetDistributionWeight()
 	{
-		return hu;
+		return distributionWeight;
 	}
 
 	public override float[] GetSecondaryDistribution()
 	{
-		return hv;
+		return secondaryDistribution;
 	}
 
 	public override float GetSecondaryWeight()
 	{
-		return hw;
+		return secondaryWeight;
 	}
 }

@@ -1,67 +1,67 @@
 internal sealed class TableSetC : DecoderBase
 {
-	private static int[] ht;
-	private static int[] hu;
-	private static int hv;
-	private static string hw;
+	private static int[] patterns;
+	private static int[] codes;
+	private static int codeCount;
+	private static string label;
 
 	public TableSetC()
 	{
-		ht = new int[32];
-		ht[0] = 0x11111111; ht[1] = 0x00111111;
-		ht[2] = 0x11111111;
-		ht[3] = 0x11110111;
-		ht[4] = 0x11111111;
-		ht[5] = 0x11111111; ht[6] = 0x11111111;
-		ht[7] = 0x11111111;
-		ht[8] = 0x11111111;
-		ht[9] = 0x11111111; ht[10] = 0x11111111;
-		ht[11] = 0x11111111;
-		ht[12] = 0x11111111;
-		ht[13] = 0x11111111;
-		ht[14] = 0x11111111;
-		ht[15] = 0x11111111;
-		ht[16] = 0x00000000; ht[17] = 0x00000000;
-		ht[18] = 0x00000000;
-		ht[19] = 0x00000000;
-		ht[20] = 0x22222220;
-		ht[21] = 0x33333322;
-		ht[22] = 0x22222222;
-		ht[23] = 0x22222222;
-		ht[24] = 0x22222222;
-		ht[25] = 0x22222222;
-		ht[26] = 0x22222222;
-		ht[27] = 0x22222222;
-		ht[28] = 0x22222222;
-		ht[29] = 0x22222222;
-		ht[30] = 0x22222222;
-		ht[31] = 0x02222222;
+		patterns = new int[32];
+		patterns[0] = 0x11111111; patterns[1] = 0x00111111;
+		patterns[2] = 0x11111111;
+		patterns[3] = 0x11110111;
+		patterns[4] = 0x11111111;
+		patterns[5] = 0x11111111; patterns[6] = 0x11111111;
+		patterns[7] = 0x11111111;
+		patterns[8] = 0x11111111;
+		patterns[9] = 0x11111111; patterns[10] = 0x11111111;
+		patterns[11] = 0x11111111;
+		patterns[12] = 0x11111111;
+		patterns[13] = 0x11111111;
+		patterns[14] = 0x11111111;
+		patterns[15] = 0x11111111;
+		patterns[16] = 0x00000000; patterns[17] = 0x00000000;
+		patterns[18] = 0x00000000;
+		patterns[19] = 0x00000000;
+		patterns[20] = 0x22222220;
+		patterns[21] = 0x33333322;
+		patterns[22] = 0x22222222;
+		patterns[23] = 0x22222222;
+		patterns[24] = 0x22222222;
+		patterns[25] = 0x22222222;
+		patterns[26] = 0x22222222;
+		patterns[27] = 0x22222222;
+		patterns[28] = 0x22222222;
+		patterns[29] = 0x22222222;
+		patterns[30] = 0x22222222;
+		patterns[31] = 0x02222222;
 
-		hu = new int[2];
-		hu[0] = 0x11111301;
-		hu[1] = 0x00112222;
-		hw = "GB2312";
-		hv = 4;
+		codes = new int[2];
+		codes[0] = 0x11111301;
+		codes[1] = 0x00112222;
+		label = "GB2312";
+		codeCount = 4;
 	}
 
 	public override int[] GetPatterns()
 	{
-		return ht;
+		return patterns;
 	}
 
 	public override int[] GetCodes()
 	{
-		return hu;
+		return codes;
 	}
 
 	public override int GetCodeCount()
 	{
-		return hv;
+		return codeCount;
 	}
 
 	public override string GetLabel()
 	{
-		return hw;
+		return label;
 	}
 
 	public override bool IsTerminal()

@@ -1,71 +1,71 @@
 internal sealed class ToggleDecoder : DecoderBase
 {
-	private static int[] ht;
-	private static int[] hu;
-	private static int hv;
-	private static string hw;
+	private static int[] patterns;
+	private static int[] codes;
+	private static int codeCount;
+	private static string label;
 
 	public ToggleDecoder()
 	{
-		ht = new int[32];
-		ht[0] = 0x00000002; ht[1] = 0x22000000;
-		ht[2] = 0x00000000;
-		ht[3] = 0x00001000;
-		ht[4] = 0x00070000;
-		ht[5] = 0x00000003; ht[6] = 0x00000000;
-		ht[7] = 0x00000000;
-		ht[8] = 0x00000406;
-		ht[9] = 0x00000500; ht[10] = 0x00000000;
-		ht[11] = 0x00000000;
-		ht[12] = 0x00000000;
-		ht[13] = 0x00000000;
-		ht[14] = 0x00000000;
-		ht[15] = 0x00000000;
-		ht[16] = 0x22222222; ht[17] = 0x22222222;
-		ht[18] = 0x22222222;
-		ht[19] = 0x22222222;
-		ht[20] = 0x22222222;
-		ht[21] = 0x22222222;
-		ht[22] = 0x22222222;
-		ht[23] = 0x22222222;
-		ht[24] = 0x22222222;
-		ht[25] = 0x22222222;
-		ht[26] = 0x22222222;
-		ht[27] = 0x22222222;
-		ht[28] = 0x22222222;
-		ht[29] = 0x22222222;
-		ht[30] = 0x22222222;
-		ht[31] = 0x22222222;
+		patterns = new int[32];
+		patterns[0] = 0x00000002; patterns[1] = 0x22000000;
+		patterns[2] = 0x00000000;
+		patterns[3] = 0x00001000;
+		patterns[4] = 0x00070000;
+		patterns[5] = 0x00000003; patterns[6] = 0x00000000;
+		patterns[7] = 0x00000000;
+		patterns[8] = 0x00000406;
+		patterns[9] = 0x00000500; patterns[10] = 0x00000000;
+		patterns[11] = 0x00000000;
+		patterns[12] = 0x00000000;
+		patterns[13] = 0x00000000;
+		patterns[14] = 0x00000000;
+		patterns[15] = 0x00000000;
+		patterns[16] = 0x22222222; patterns[17] = 0x22222222;
+		patterns[18] = 0x22222222;
+		patterns[19] = 0x22222222;
+		patterns[20] = 0x22222222;
+		patterns[21] = 0x22222222;
+		patterns[22] = 0x22222222;
+		patterns[23] = 0x22222222;
+		patterns[24] = 0x22222222;
+		patterns[25] = 0x22222222;
+		patterns[26] = 0x22222222;
+		patterns[27] = 0x22222222;
+		patterns[28] = 0x22222222;
+		patterns[29] = 0x22222222;
+		patterns[30] = 0x22222222;
+		patterns[31] = 0x22222222;
 
-		hu = new int[6];
-		hu[0] = 0x00000130;
-		hu[1] = 0x11111111;
-		hu[2] = 0x22222222;
-		hu[3] = 0x41115111;
-		hu[4] = 0x12121111;
-		hu[5] = 0x11221111;
-		hw = "ISO-2022-JP";
-		hv = 8;
+		codes = new int[6];
+		codes[0] = 0x00000130;
+		codes[1] = 0x11111111;
+		codes[2] = 0x22222222;
+		codes[3] = 0x41115111;
+		codes[4] = 0x12121111;
+		codes[5] = 0x11221111;
+		label = "ISO-2022-JP";
+		codeCount = 8;
 	}
 
 	public override int[] GetPatterns()
 	{
-		return ht;
+		return patterns;
 	}
 
 	public override int[] GetCodes()
 	{
-		return hu;
+		return codes;
 	}
 
 	public override int GetCodeCount()
 	{
-		return hv;
+		return codeCount;
 	}
 
 	public override string GetLabel()
 	{
-		return hw;
+		return label;
 	}
 
 	public override bool IsTerminal()
