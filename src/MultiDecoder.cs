@@ -26,14 +26,14 @@ internal abstract class MultiDecoder
 		Reset();
 	}
 
-	public MultiDecoder(int algo, DecoderBase[] decoderList, Scorer[] scorerList)
+	public MultiDecoder(int count, DecoderBase[] decoderList, Scorer[] scorerList)
 	{
 		HasScorers = scorerList != null;
 
 		scorers = scorerList;
 		decoders = decoderList;
 
-		decoderCount = algo;
+		decoderCount = count;
 
 		Reset();
 	}
@@ -224,21 +224,21 @@ internal abstract class MultiDecoder
 				return IsDone;
 			}
 
-			int target1 = 0;
-			int target1index = 0;
+			int candidateCount = 0;
+			int candidateIndex = 0;
 
 			for (n = 0; n < activeCount; n++)
 			{
 				if (!decoders[decoderMap[n]].IsTerminal() && !(decoders[decoderMap[n]].GetLabel() == StringTable.GetString(-1747265991)))
 				{
-					target1++;
-					target1index = n;
+					candidateCount++;
+					candidateIndex = n;
 				}
 			}
 
-			if (1 == target1)
+			if (1 == candidateCount)
 			{
-				ReportResult(decoders[decoderMap[target1index]].GetLabel());
+				ReportResult(decoders[decoderMap[candidateIndex]].GetLabel());
 				IsDone = true;
 				return IsDone;
 			}
@@ -280,29 +280,29 @@ internal abstract class MultiDecoder
 
 	public void FeedPass(byte[] buffer, int nbytes, bool final_call)
 	{
-		int target1 = 0, target2 = 0;
+		int candidateCount = 0, scoredCount = 0;
 		int n;
 
 		for (n = 0; n < activeCount; n++)
 		{
 			if (scorers[decoderMap[n]] != null)
-				target2++;
+				scoredCount++;
 
 			if (!decoders[decoderMap[n]].IsTerminal() && !(decoders[decoderMap[n]].GetLabel() == StringTable.GetString(-1747265991)))
-				target1++;
+				candidateCount++;
 		}
 
-		IsRanking = target2 > 1;
+		IsRanking = scoredCount > 1;
 		if (IsRanking)
 		{
 			IsRanking = analyzer.Feed(buffer, nbytes);
 			if (final_call && analyzer.HasData() || analyzer.IsDataSufficient())
 			{
-				if (target2 == target1)
+				if (scoredCount == candidateCount)
 				{
 					analyzer.Finish();
 					int best_result = -1;
-					int target3 = 0;
+					int scoredSeen = 0;
 					float best_distance = 0.0f;
 
 					for (n = 0; n < activeCount; n++)
@@ -312,7 +312,7 @@ internal abstract class MultiDecoder
 							Scorer scorer = scorers[decoderMap[n]];
 							float dist = analyzer.WeightedDistance(scorer.GetDistribution(), scorer.GetDistributionWeight(), scorer.GetSecondaryDistribution(), scorer.GetSecondaryWeight());
 
-							if (target3++ == 0 || best_distance > dist)
+							if (scoredSeen++ == 0 || best_distance > dist)
 							{
 								best_distance = dist;
 								best_result = n;

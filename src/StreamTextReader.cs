@@ -3,18 +3,18 @@ using System.IO;
 
 internal sealed class StreamTextReader
 {
-    private bool failed;
+    private bool hasResult;
 
     public StreamTextReader()
     {
     }
-    public bool IsFailed()
+    public bool HasResult()
     {
-        return failed;
+        return hasResult;
     }
-    public void SetFailed(bool value)
+    public void SetHasResult(bool value)
     {
-        failed = value;
+        hasResult = value;
     }
     /// <summary>
     /// Reads the stream in 1 KB chunks. While probing succeeds, chunks go to the decompressor; once
@@ -22,13 +22,9 @@ internal sealed class StreamTextReader
     /// </summary>
     public string ReadText(Stream bodyStream)
     {
-        string result;
-        result = null;
+        string result = null;
 
-        int prettyOutput;
-        prettyOutput = 0;
-
-        TextDecompressor decompressor = new TextDecompressor(prettyOutput);
+        TextDecompressor decompressor = new TextDecompressor();
         StringResultSink contentHandler = new StringResultSink(this);
         // The sink must be registered before any data is fed in, so that output set during Finish
         // reaches it.
@@ -36,23 +32,21 @@ internal sealed class StreamTextReader
 
         byte[] block = new byte[1024];
         int bodyBytesRead;
-        bool parseLimitTriggered;
-        parseLimitTriggered = false;
+        bool parseLimitTriggered = false;
 
-        bool testMode;
-        testMode = true;
+        bool probing = true;
 
         bodyBytesRead = bodyStream.Read(block, 0, block.Length);
         while (bodyBytesRead > 0)
         {
-            if (testMode)
+            if (probing)
             {
                 // Probing stops at the first chunk for which the probe returns false; after that
                 // it is never retried.
-                testMode = decompressor.IsAscii(block, bodyBytesRead);
+                probing = decompressor.IsAscii(block, bodyBytesRead);
             }
 
-            if (!testMode && !parseLimitTriggered)
+            if (!probing && !parseLimitTriggered)
             {
                 parseLimitTriggered = decompressor.Write(block, bodyBytesRead, false);
             }
@@ -62,15 +56,15 @@ internal sealed class StreamTextReader
 
         decompressor.Finish();
 
-        // If probing never ended, a fixed string is used and the reader is marked failed.
-        if (testMode)
+        // If probing never ended, a fixed string is used and the reader is marked as having a result.
+        if (probing)
         {
             result = StringTable.GetString(-1747259310);
-            SetFailed(true);
+            SetHasResult(true);
         }
 
-        // When failed is set, the sink's value replaces any fixed string set above.
-        if (IsFailed())
+        // When a result is marked, the sink's value replaces any fixed string set above.
+        if (HasResult())
         {
             result = contentHandler.GetValue();
         }

@@ -1,6 +1,6 @@
 /// <summary>
-/// Receives the final text from the decompressor and marks its owning reader as failed, which makes
-/// that reader return this text.
+/// Receives the final text from the decompressor and marks its owning reader as having a result,
+/// which makes that reader return this text.
 /// </summary>
 internal sealed class StringResultSink : ITextSink
 {
@@ -22,11 +22,11 @@ internal sealed class StringResultSink : ITextSink
     }
 
     /// <summary>
-    /// The failed flag has to be set so that ReadText returns this value rather than null.
+    /// The reader's result flag has to be set so that ReadText returns this value rather than null.
     /// </summary>
     public void SetResult(string text)
     {
-        owner.SetFailed(true);
+        owner.SetHasResult(true);
         SetValue(text);
     }
 }

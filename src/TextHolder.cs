@@ -12,8 +12,8 @@ internal sealed class TextHolder
     {
         return this.text;
     }
-    public void SetText(string inlineBody)
+    public void SetText(string text)
     {
-        this.text = inlineBody;
+        this.text = text;
     }        
 }
