@@ -116,8 +116,8 @@ internal static class ByteHelper
     public static int GetPadding(Stream stream, int size)
     {
         PstFile file = PstFileRegistry.Instance.Lookup(stream);
-        int alignment = file.IsDirty() ? 512 : 64;
-        int trailer = file.IsDirty() ? 24 : file.IsIndexed() ? 16 : 12;
+        int alignment = file.Is4KPage() ? 512 : 64;
+        int trailer = file.Is4KPage() ? 24 : file.IsUnicode() ? 16 : 12;
         return (alignment - (size + trailer) % alignment) % alignment;
     }
 
@@ -154,7 +154,7 @@ internal static class ByteHelper
     /// </summary>
     public static string ReadString(PstFile file, byte[] data)
     {
-        Encoding encoding = file.IsIndexed() ? Encoding.Unicode : Encoding.GetEncoding(1252);
+        Encoding encoding = file.IsUnicode() ? Encoding.Unicode : Encoding.GetEncoding(1252);
         return encoding.GetString(data).TrimEnd('\0');
     }
 

@@ -7,7 +7,7 @@ internal sealed class LeafEntry
 	public LeafEntry(PageStream stream)
 	{
 		key = ByteHelper.ReadUInt32(stream.GetStream());
-		if (stream.GetPstFile().IsIndexed())
+		if (stream.GetPstFile().IsUnicode())
 		{
 			value = ByteHelper.ReadUInt32(stream.GetStream());
 		}

@@ -9,7 +9,7 @@ internal sealed class MessageRecord
 	public MessageRecord(Stream stream)
 	{
 		BellaVio.PstFile pstFile = PstFileRegistry.Instance.Lookup(stream);
-		if (pstFile.IsIndexed())
+		if (pstFile.IsUnicode())
 		{
 			offset = ByteHelper.ReadUInt64(stream);
 		}

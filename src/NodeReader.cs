@@ -184,7 +184,7 @@ internal sealed class NodeReader
 
 		if(level == 0)
 		{
-			LeafEntry[] leaves = new LeafEntry[stream.Length / (GetFile().IsIndexed() ? 8 : 6)];
+			LeafEntry[] leaves = new LeafEntry[stream.Length / (GetFile().IsUnicode() ? 8 : 6)];
 
 			for(int index = 0; index < leaves.Length; index++)
 			{
@@ -314,7 +314,7 @@ internal sealed class NodeReader
 		PstBlockStream block = null;
 
 		uint pageIndex = offset.GetPageIndex();
-		if(GetFile().IsDirty())
+		if(GetFile().Is4KPage())
 		{
 			pageIndex = pageIndex >> 3;
 		}

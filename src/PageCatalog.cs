@@ -51,7 +51,7 @@ internal sealed class PageCatalog
 
 	private void Load(ulong id)
 	{
-		IndexRecord[] records = GetFile().GetRecipientTable().ReadIndexRecords(id);
+		IndexRecord[] records = GetFile().GetNodeReader().ReadIndexRecords(id);
 		ReadRecords(records);
 	}
 

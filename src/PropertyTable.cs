@@ -29,7 +29,7 @@ internal sealed class PropertyTable
 		else
 		{
 			ReadHeader(stream);
-			int size = entryCount * (pstFile.IsIndexed() ? 8 : 4) + 8;
+			int size = entryCount * (pstFile.IsUnicode() ? 8 : 4) + 8;
 			int padding = ByteHelper.GetPadding(stream, size);
 			stream.Seek(padding, SeekOrigin.Current);
 		}

@@ -31,9 +31,9 @@ internal sealed class PstBTreeHeader
             entries[index] = new PstPackedIndex(input);
         }
 
-        if (pstFile.IsIndexed())
+        if (pstFile.IsUnicode())
         {
-            // Example: with 10 entries an indexed file skips 476 - 40 = 436 bytes; other files
+            // Example: with 10 entries a Unicode file skips 476 - 40 = 436 bytes; other files
             // skip 480 - 40 = 440.
             input.Seek((476 - entryCount * sizeof(uint)), System.IO.SeekOrigin.Current);
         }

@@ -13,7 +13,7 @@ internal sealed class PstBTreePage
     {
         PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
 
-        if (cluster.HasExtendedSize() == true)
+        if (cluster.HasExtendedSize())
         {
             using (MemoryStream temp = new MemoryStream((int)cluster.GetExtendedSize()))
             {
@@ -32,7 +32,7 @@ internal sealed class PstBTreePage
             this.level = ByteHelper.ReadByte(PstFileStream);
             this.entryCount = ByteHelper.ReadUInt16(PstFileStream);
             {
-                if (file.IsIndexed())
+                if (file.IsUnicode())
                 {
                     PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
                 }
@@ -44,7 +44,7 @@ internal sealed class PstBTreePage
                 {
                     this.leafEntries[i] = new MessageRecord(PstFileStream);
                 }
-                int paddingSize = this.entryCount * (file.IsIndexed() == true ? 24 : 12) + (file.IsIndexed() == true ? 8 : 4);
+                int paddingSize = this.entryCount * (file.IsUnicode() ? 24 : 12) + (file.IsUnicode() ? 8 : 4);
                 int paddingSize2 = ByteHelper.GetPadding(PstFileStream, paddingSize);
                 PstFileStream.Seek(paddingSize2, System.IO.SeekOrigin.Current);
             }
@@ -55,7 +55,7 @@ internal sealed class PstBTreePage
                 {
                     this.indexEntries[i] = new PstIndexEntry(PstFileStream);
                 }
-                int paddingSize = this.entryCount * (file.IsIndexed() == true ? 16 : 8) + (file.IsIndexed() == true ? 8 : 4);
+                int paddingSize = this.entryCount * (file.IsUnicode() ? 16 : 8) + (file.IsUnicode() ? 8 : 4);
                 int paddingSize2 = ByteHelper.GetPadding(PstFileStream, paddingSize);
                 PstFileStream.Seek(paddingSize2, System.IO.SeekOrigin.Current);
             }
@@ -70,7 +70,7 @@ internal sealed class PstBTreePage
         this.level = ByteHelper.ReadByte(PstFileStream);
         this.entryCount = ByteHelper.ReadUInt16(PstFileStream);
         {
-            if (file.IsIndexed())
+            if (file.IsUnicode())
             {
                 PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
             }

@@ -21,8 +21,8 @@ internal sealed class PstBlockDescriptor
         blockRef = new PstNodeAddress(input);
         size = ByteHelper.ReadUInt16(input);
 
-        // Only dirty files carry the extra 16-bit size between size and flags.
-        if (pstFile.IsDirty())
+        // Only 4K-page files carry the extra 16-bit size between size and flags.
+        if (pstFile.Is4KPage())
         {
             extendedSize = ByteHelper.ReadUInt16(input);
         }

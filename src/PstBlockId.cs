@@ -3,7 +3,7 @@ using System.IO;
 using BellaVio;
 
 /// <summary>
-/// A block id is 8 bytes in indexed files and 4 bytes otherwise.
+/// A block id is 8 bytes in Unicode files and 4 bytes otherwise.
 /// </summary>
 internal sealed class PstBlockId
 {
@@ -12,7 +12,7 @@ internal sealed class PstBlockId
     public PstBlockId(Stream input)
     {
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
-        if (pstFile.IsIndexed())
+        if (pstFile.IsUnicode())
         {
             raw = ByteHelper.ReadUInt64(input);
         }

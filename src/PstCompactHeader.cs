@@ -3,7 +3,7 @@ using System.IO;
 using BellaVio;
 
 /// <summary>
-/// Reads a 496-byte block plus its trailer. Files that are not indexed skip 4 leading bytes first.
+/// Reads a 496-byte block plus its trailer. ANSI files skip 4 leading bytes first.
 /// </summary>
 internal sealed class PstCompactHeader
 {
@@ -13,7 +13,7 @@ internal sealed class PstCompactHeader
     public PstCompactHeader(Stream input)
     {
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
-        if (!pstFile.IsIndexed())
+        if (!pstFile.IsUnicode())
         {
             input.Seek(sizeof(UInt32), SeekOrigin.Current);
         }

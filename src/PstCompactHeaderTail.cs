@@ -8,7 +8,7 @@ internal sealed class PstCompactHeaderTail
     public PstCompactHeaderTail(Stream PstFileStream)
     {
         PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
-        if (file.IsIndexed() == false)
+        if (!file.IsUnicode())
         {
             PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
         }

@@ -184,7 +184,7 @@ internal sealed class PstDataLoader
             PstBlockDescriptor leaf = this.FindBlock(nodeIdentifier.GetRawValue());
             if (leaf != null)
             {
-                if (leaf.GetBlockRef().GetNodeId().IsNodeFlagSet() == false)
+                if (!leaf.GetBlockRef().GetNodeId().IsNodeFlagSet())
                 {
                     result = new PstBlockStream[1];
                     result[0] = this.ReadBlock(leaf);

@@ -4,7 +4,7 @@ using System.IO;
 using BellaVio;
 
 /// <summary>
-/// Indexed files have 4 padding bytes after the node id, which must be skipped before the two block
+/// Unicode files have 4 padding bytes after the node id, which must be skipped before the two block
 /// ids.
 /// </summary>
 internal sealed class PstDescriptorEntry
@@ -19,7 +19,7 @@ internal sealed class PstDescriptorEntry
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
 
         nodeId = new NodeId(input);
-        if (pstFile.IsIndexed())
+        if (pstFile.IsUnicode())
         {
             input.Seek(sizeof(UInt32), System.IO.SeekOrigin.Current);
         }

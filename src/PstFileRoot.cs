@@ -22,13 +22,13 @@ internal sealed class PstFileRoot
     public PstFileRoot(Stream input)
     {            
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
-        // Skips to the header fields: 4056 bytes on dirty files, 488 on indexed files and 496
+        // Skips to the header fields: 4056 bytes on 4K-page files, 488 on Unicode files and 496
         // otherwise.
-        if (pstFile.IsDirty())
+        if (pstFile.Is4KPage())
         {
             input.Seek(4056, System.IO.SeekOrigin.Current);
         }
-        else if (pstFile.IsIndexed())
+        else if (pstFile.IsUnicode())
         {                
             input.Seek(122 * sizeof(uint), System.IO.SeekOrigin.Current);                
         }
@@ -38,9 +38,9 @@ internal sealed class PstFileRoot
             input.Seek(1 * sizeof(uint), System.IO.SeekOrigin.Current);
         }
 
-        // Dirty files store the two counts as 16-bit values; other files store them as single
+        // 4K-page files store the two counts as 16-bit values; other files store them as single
         // bytes.
-        if (pstFile.IsDirty())
+        if (pstFile.Is4KPage())
         {
             entryCount = ByteHelper.ReadUInt16(input);
             maxEntryCount = ByteHelper.ReadUInt16(input);
@@ -54,13 +54,13 @@ internal sealed class PstFileRoot
         entrySize = ByteHelper.ReadByte(input);
         level = ByteHelper.ReadByte(input);
 
-        // Padding before the trailer: 10 bytes on dirty files, 4 on indexed files and none
+        // Padding before the trailer: 10 bytes on 4K-page files, 4 on Unicode files and none
         // otherwise.
-        if (pstFile.IsDirty())
+        if (pstFile.Is4KPage())
         {
             input.Seek(10, System.IO.SeekOrigin.Current);
         }
-        else if (pstFile.IsIndexed())
+        else if (pstFile.IsUnicode())
         {
             input.Seek(1 * sizeof(uint), System.IO.SeekOrigin.Current);
         }
@@ -74,9 +74,9 @@ internal sealed class PstFileRoot
     {
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
         // Moves back to the page start. 4088 and 512 are the bytes consumed since the page start
-        // on dirty and other pages respectively, so any change to the earlier seeks must keep
+        // on 4K and other pages respectively, so any change to the earlier seeks must keep
         // these in step.
-        if (pstFile.IsDirty())
+        if (pstFile.Is4KPage())
         {
             input.Seek(-4088, System.IO.SeekOrigin.Current);
         }

@@ -31,16 +31,16 @@ internal sealed class PstHeader
         this.version = ByteHelper.ReadUInt16(PstFileStream);
         if (this.version == 36)
         {
-            file.SetIndexed(true);
-            file.SetDirty(true);
+            file.SetUnicode(true);
+            file.Set4KPage(true);
         }
         else if (this.version == 23)
         {
-            file.SetIndexed(true);
+            file.SetUnicode(true);
         }
         else if (this.version == 14 || this.version == 15)
         {
-            file.SetIndexed(false);
+            file.SetUnicode(false);
         }
         else
         {
@@ -49,7 +49,7 @@ internal sealed class PstHeader
         this.clientVersion = ByteHelper.ReadUInt16(PstFileStream);
         this.createPlatform = ByteHelper.ReadByte(PstFileStream);
         this.accessPlatform = ByteHelper.ReadByte(PstFileStream);
-        if (file.IsIndexed())
+        if (file.IsUnicode())
         {
             PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
             PstFileStream.Seek(4, System.IO.SeekOrigin.Current);

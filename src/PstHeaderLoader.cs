@@ -12,9 +12,9 @@ internal sealed class PstHeaderLoader
     public PstHeaderLoader(Stream input)
     {            
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
-        // Files that are not indexed have 4 extra bytes before the block, which must be skipped to
+        // ANSI files have 4 extra bytes before the block, which must be skipped to
         // keep the trailer aligned.
-        if (!pstFile.IsIndexed())
+        if (!pstFile.IsUnicode())
         {
             input.Seek(4, System.IO.SeekOrigin.Current);
         }

@@ -8,7 +8,7 @@ internal sealed class PstIndexEntry
     public PstIndexEntry(Stream PstFileStream)
     {
         PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
-        if (file.IsIndexed() == true)
+        if (file.IsUnicode())
         {
             this.key = ByteHelper.ReadUInt64(PstFileStream);
         }

@@ -20,7 +20,7 @@ internal sealed class PstIndexPage
         {
             this.entries[i] = new PstIndexEntry(PstFileStream);
         }
-        int paddingSize = this.entryCount * (file.IsIndexed() == true ? 16 : 8) + 8;
+        int paddingSize = this.entryCount * (file.IsUnicode() ? 16 : 8) + 8;
         int paddingSize2 = ByteHelper.GetPadding(PstFileStream, paddingSize);
         PstFileStream.Seek(paddingSize2, SeekOrigin.Current);
         this.trailer = new PstNodeEntry(PstFileStream);

@@ -3,7 +3,7 @@ using System.IO;
 using BellaVio;
 
 /// <summary>
-/// Block id followed by an offset; both fields are 8 bytes in indexed files and 4 bytes otherwise.
+/// Block id followed by an offset; both fields are 8 bytes in Unicode files and 4 bytes otherwise.
 /// </summary>
 internal sealed class PstNodeAddress
 {
@@ -15,7 +15,7 @@ internal sealed class PstNodeAddress
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
         blockId = new PstBlockId(input);
 
-        if (pstFile.IsIndexed())
+        if (pstFile.IsUnicode())
         {
             offset = ByteHelper.ReadUInt64(input);
         }

@@ -19,9 +19,9 @@ internal sealed class PstNodeEntry
         cref = ByteHelper.ReadUInt16(input);
         reserved = ByteHelper.ReadUInt16(input);            
 
-        // Indexed files store cNID before the block id; other files store it after, so swapping
+        // Unicode files store cNID before the block id; other files store it after, so swapping
         // these branches misreads both fields.
-        if (pstFile.IsIndexed())
+        if (pstFile.IsUnicode())
         {
             cNID = ByteHelper.ReadUInt32(input);
             bidPrev = new PstBlockId(input);

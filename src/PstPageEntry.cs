@@ -4,7 +4,7 @@ using System.IO;
 using BellaVio;
 
 /// <summary>
-/// A key (8 bytes in indexed files, 4 otherwise) followed by a node address.
+/// A key (8 bytes in Unicode files, 4 otherwise) followed by a node address.
 /// </summary>
 internal sealed class PstPageEntry
 {
@@ -14,7 +14,7 @@ internal sealed class PstPageEntry
     public PstPageEntry(Stream input)
     {
         PstFile pstFile = PstFileRegistry.Instance.Lookup(input);
-        if (pstFile.IsIndexed())
+        if (pstFile.IsUnicode())
         {
             key = ByteHelper.ReadUInt64(input);
         }

@@ -14,7 +14,7 @@ internal sealed class PstRootInfo
     {
         PstFile file = PstFileRegistry.Instance.Lookup(PstFileStream);
         PstFileStream.Seek(4, System.IO.SeekOrigin.Current);
-        if (file.IsIndexed() == true)
+        if (file.IsUnicode())
         {
             this.fileEnd = ByteHelper.ReadUInt64(PstFileStream);
             this.lastMapOffset = ByteHelper.ReadUInt64(PstFileStream);

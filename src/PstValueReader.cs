@@ -17,18 +17,18 @@ internal sealed partial class PstValueReader
     private ulong blockId;
     private PstFile file;
 
-    public PstValueReader(ulong nid, PstFile wrote)
+    public PstValueReader(ulong nid, PstFile file)
     {
         this.blockId = nid;
         
-        SetFile(wrote);
+        SetFile(file);
     }
 
-    public PstValueReader(MessageRecord record, PstFile wrote)
+    public PstValueReader(MessageRecord record, PstFile file)
     {
         this.record = record;
 
-        SetFile(wrote);
+        SetFile(file);
     }
 
     internal PstFile GetFile()
@@ -41,9 +41,9 @@ internal sealed partial class PstValueReader
         this.file = value;
     }
 
-    public delegate T0 EnumeratorFactory<T0>(NodeData node, PageRecord page, byte[] data, PstValueReader reader);
+    public delegate T EnumeratorFactory<T>(NodeData node, PageRecord page, byte[] data, PstValueReader reader);
 
-    public delegate T0 ReaderFunc<T0>(byte[] data, ushort offset, ushort flags);
+    public delegate T ReaderFunc<T>(byte[] data, ushort offset, ushort flags);
 
     /// <summary>
     /// The reader runs only when the mask test on the entry size passes; otherwise the default of T
@@ -64,17 +64,17 @@ internal sealed partial class PstValueReader
     /// </summary>
     public ulong ReadUInt64(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
-        return BitConverter.ToUInt64(byteList, (int)headerOffset);
+        return BitConverter.ToUInt64(byteList, headerOffset);
     }
 
     public uint ReadUInt32(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
-        return BitConverter.ToUInt32(byteList, (int)headerOffset);
+        return BitConverter.ToUInt32(byteList, headerOffset);
     }
 
     public ushort ReadUInt16(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
-        return BitConverter.ToUInt16(byteList, (int)headerOffset);
+        return BitConverter.ToUInt16(byteList, headerOffset);
     }
 
     /// <summary>
@@ -83,21 +83,19 @@ internal sealed partial class PstValueReader
     /// </summary>
     public string ReadText(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
-        string result = null;
-        uint val = BitConverter.ToUInt32(byteList, (int)headerOffset);
+        uint val = BitConverter.ToUInt32(byteList, headerOffset);
         if (val == 0u)
         {
             return null;
         }
         // A record takes priority over blockId as the source the reference is resolved against.
         byte[] buffer = (this.record == null) ? this.GetFile().GetBlockReader().ReadBlock(this.blockId, val) : this.GetFile().GetBlockReader().ReadBlock(this.record, val);
-        result = ByteHelper.ReadString(this.GetFile(), buffer);
-        return result;
+        return ByteHelper.ReadString(this.GetFile(), buffer);
     }
 
     public string ReadAscii(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
-        uint val = BitConverter.ToUInt32(byteList, (int)headerOffset);
+        uint val = BitConverter.ToUInt32(byteList, headerOffset);
         if (val == 0u)
         {
             return null;
@@ -109,7 +107,7 @@ internal sealed partial class PstValueReader
 
     public byte[] ReadBytes(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
-        uint val = BitConverter.ToUInt32(byteList, (int)headerOffset);
+        uint val = BitConverter.ToUInt32(byteList, headerOffset);
         if (val == 0u)
         {
             return null;
@@ -126,7 +124,7 @@ internal sealed partial class PstValueReader
     /// </summary>
     public uint[] ReadUInt32Array(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
-        uint val = BitConverter.ToUInt32(byteList, (int)headerOffset);
+        uint val = BitConverter.ToUInt32(byteList, headerOffset);
         if (val == 0u)
         {
             return null;
@@ -135,12 +133,12 @@ internal sealed partial class PstValueReader
         uint num = BitConverter.ToUInt32(b, 0);
         // Rejects a count larger than the data can hold. For example, 12 bytes leave room for (12
         // - 4) / 4 = 2 values, so a count of 3 throws.
-        if ((ulong)num > (ulong)((b.Length - 4) / 4))
+        if (num > (b.Length - 4) / 4)
         {
             throw new BadPstFileFormatException();
         }
-        uint[] array = new uint[(long)((ulong)num)];
-        for (int i = 0; (long)i < (long)((ulong)num); i++)
+        uint[] array = new uint[num];
+        for (int i = 0; i < num; i++)
         {
             // Values start after the 4-byte count, so value i is at byte (i + 1) * 4.
             array[i] = BitConverter.ToUInt32(b, (i + 1) * 4);
@@ -151,15 +149,13 @@ internal sealed partial class PstValueReader
     public bool ReadBoolean(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
         // Any non-zero byte reads as true.
-        return BitConverter.ToBoolean(byteList, (int)headerOffset);
+        return BitConverter.ToBoolean(byteList, headerOffset);
     }
 
     public DateTime ReadDateTime(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
         // A signed 64-bit file-time count, converted by the helper.
-        long fileTime = BitConverter.ToInt64(byteList, (int)headerOffset);
-        DateTime dateTime = ByteHelper.ToDateTime(fileTime);
-        return dateTime;
+        return ByteHelper.ToDateTime(BitConverter.ToInt64(byteList, headerOffset));
     }
 
     /// <summary>
@@ -167,7 +163,7 @@ internal sealed partial class PstValueReader
     /// </summary>
     public ObjectRef ReadEmbeddedStream(byte[] byteList, ushort headerOffset, ushort offsetCorrection)
     {
-        uint val = BitConverter.ToUInt32(byteList, (int)headerOffset);
+        uint val = BitConverter.ToUInt32(byteList, headerOffset);
         if (val == 0u)
         {
             return null;

@@ -22,7 +22,7 @@ internal sealed class RecordTable
 			entries[i] = new MessageRecord(stream);
 		}
 
-		int size = entryCount * (pstFile.IsIndexed() ? 24 : 12) + 8;
+		int size = entryCount * (pstFile.IsUnicode() ? 24 : 12) + 8;
 		int padding = ByteHelper.GetPadding(stream, size);
 		stream.Seek(padding, SeekOrigin.Current);
 

@@ -207,7 +207,7 @@ internal sealed class ContentNode
 	/// </summary>
 	private void Load()
 	{
-		IndexRecord[] records = context.GetFile().GetRecipientTable().ReadIndexRecords(nodeId);
+		IndexRecord[] records = context.GetFile().GetNodeReader().ReadIndexRecords(nodeId);
 		ParseProperties((System.Collections.Generic.IEnumerable<IndexRecord>)records);
 	}
 	public void ParseProperties(System.Collections.Generic.IEnumerable<IndexRecord> records)
@@ -280,7 +280,7 @@ internal sealed class FileContext
 		Guids = new System.Collections.Generic.List<System.Guid>();
 		IndexEntries = new System.Collections.Generic.List<IndexEntry>();
 		IndexLookup = new System.Collections.Generic.Dictionary<uint, uint>();
-		IndexRecord[] records = GetFile().GetRecipientTable().ReadIndexRecords(97ul);
+		IndexRecord[] records = GetFile().GetNodeReader().ReadIndexRecords(97ul);
 
 		foreach (IndexRecord record in records)
 		{
@@ -355,7 +355,7 @@ internal sealed class FileContext
 		{
 			FileOffset offset = new FileOffset(blockId);
 			PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeValues(message.GetFirstRef(), NodeKind.DataTree);
-			data = GetFile().GetRecipientTable().ReadBlockData(blocks, offset);
+			data = GetFile().GetNodeReader().ReadBlockData(blocks, offset);
 		}
 		else
 		{
@@ -373,7 +373,7 @@ internal sealed class FileContext
 		{
 			FileOffset offset = new FileOffset(blockId);
 			PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNode(nodeId);
-			data = GetFile().GetRecipientTable().ReadBlockData(blocks, offset);
+			data = GetFile().GetNodeReader().ReadBlockData(blocks, offset);
 		}
 		else
 		{

@@ -92,7 +92,7 @@ namespace BellaVio
                 foreach (PageCatalog mail in this.GetMailItems())
                 {
                     messageClass = mail.GetName();
-                    if (this.mailsByKey.ContainsKey(messageClass) == false)
+                    if (!this.mailsByKey.ContainsKey(messageClass))
                     {
                         this.mailsByKey.Add(messageClass, new List<PageCatalog>());
                     }
@@ -105,15 +105,14 @@ namespace BellaVio
 
         void LoadProperties()
         {
-            IndexRecord[] properties = this.GetStore().GetRecipientTable().ReadIndexRecords(this.folderNodeId);
+            IndexRecord[] properties = this.GetStore().GetNodeReader().ReadIndexRecords(this.folderNodeId);
             this.ApplyProperties(properties);
-            NodeData table;
-            table = this.GetStore().GetRecipientTable().ReadNodeData(ByteHelper.GetHierarchyTableId(this.folderNodeId));
+            NodeData table = this.GetStore().GetNodeReader().ReadNodeData(ByteHelper.GetHierarchyTableId(this.folderNodeId));
             if (table != null)
             {
                 this.LoadSubFolders(table);
             }
-            table = this.GetStore().GetRecipientTable().ReadNodeData(ByteHelper.GetContentsTableId(this.folderNodeId));
+            table = this.GetStore().GetNodeReader().ReadNodeData(ByteHelper.GetContentsTableId(this.folderNodeId));
             if (table != null)
             {
                 this.LoadMails(table);
@@ -181,25 +180,24 @@ namespace BellaVio
         {
             ulong nid = ByteHelper.GetContentsTableId(this.folderNodeId);
             PstValueReader heap = new PstValueReader(nid, this.GetStore());
-            this.SetMailItems(PstValueReader.Enumerate<PageCatalog>(table, heap, new PstValueReader.EnumeratorFactory<PageCatalog>(this.ReadMail)));
+            this.SetMailItems(PstValueReader.Enumerate<PageCatalog>(table, heap, this.ReadMail));
         }
 
         void LoadSubFolders(NodeData table)
         {
             ulong nid = ByteHelper.GetHierarchyTableId(this.folderNodeId);
             PstValueReader heap = new PstValueReader(nid, this.GetStore());
-            this.SetChildFolders(PstValueReader.Enumerate<Folder>(table, heap, new PstValueReader.EnumeratorFactory<Folder>(this.ReadSubFolder)));
+            this.SetChildFolders(PstValueReader.Enumerate<Folder>(table, heap, this.ReadSubFolder));
         }
 
-        PageCatalog ReadMail(NodeData table, PageRecord row, byte[] subnodeDataID, PstValueReader heap)
+        PageCatalog ReadMail(NodeData table, PageRecord row, byte[] cellExistence, PstValueReader heap)
         {
             PageCatalog mail = null;
-            uint mailNID;
             foreach (BranchEntry cell in table.GetPrimary().GetBranches())
             {
                 if (ByteHelper.GetPropertyId(cell.GetKey()) == 26610) //=0x67F2
                 {
-                    mailNID = PstValueReader.ReadIfMatch<uint>(row.GetPayload(), cell, subnodeDataID, new PstValueReader.ReaderFunc<uint>(heap.ReadUInt32));
+                    uint mailNID = PstValueReader.ReadIfMatch<uint>(row.GetPayload(), cell, cellExistence, heap.ReadUInt32);
                     mail = new PageCatalog(mailNID, this.GetStore());
                     break;
                 }
@@ -207,15 +205,14 @@ namespace BellaVio
             return mail;
         }
 
-        Folder ReadSubFolder(NodeData table, PageRecord row, byte[] subnodeDataID, PstValueReader heap)
+        Folder ReadSubFolder(NodeData table, PageRecord row, byte[] cellExistence, PstValueReader heap)
         {
             Folder folder = null;
-            uint folderNID;
             foreach (BranchEntry cell in table.GetPrimary().GetBranches())
             {
                 if (ByteHelper.GetPropertyId(cell.GetKey()) == 26610) //=0x67F2
                 {
-                    folderNID = PstValueReader.ReadIfMatch<uint>(row.GetPayload(), cell, subnodeDataID, new PstValueReader.ReaderFunc<uint>(heap.ReadUInt32));
+                    uint folderNID = PstValueReader.ReadIfMatch<uint>(row.GetPayload(), cell, cellExistence, heap.ReadUInt32);
                     folder = new Folder(folderNID, this.GetStore());
                     break;
                 }

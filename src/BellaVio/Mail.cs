@@ -71,21 +71,21 @@ namespace BellaVio
         }
 
         // INTERNAL: Used to initialize a recipient Mail.
-        internal Mail(PageCatalog catalog, MessageRecord where_block_node)
+        internal Mail(PageCatalog catalog, MessageRecord record)
         {
             _Catalog = catalog;
             // Assigned before init_recipient so that get_ByteProperty reads values from this
             // record rather than from the catalog's node.
-            _BlockNode = where_block_node;
-            init_recipient(where_block_node);
+            _BlockNode = record;
+            init_recipient(record);
         }
 
-        private void init_recipient(MessageRecord where_block_node)
+        private void init_recipient(MessageRecord record)
         {
             // Set before the properties are read so Recipients is never null, even when no
             // recipient table is found.
             SetRecipients(new Recipient[0]);   // Initialize empty recipient list.
-            set_properties(where_block_node);
+            set_properties(record);
         }
         #region getters/setters
 
@@ -421,10 +421,10 @@ namespace BellaVio
                 if (!string.IsNullOrEmpty(SenderEmailExchange))
                 {
                     // For example, "/o=Org/ou=Site/cn=Recipients/cn=jdoe" gives "cn=jdoe".
-                    int at_pos = SenderEmailExchange.LastIndexOf("/");
+                    int slashPos = SenderEmailExchange.LastIndexOf("/");
                     // A slash at position 0 or no slash at all gives null, not the whole string.
-                    if (at_pos > 0)
-                        r = SenderEmailExchange.Substring(at_pos + 1);
+                    if (slashPos > 0)
+                        r = SenderEmailExchange.Substring(slashPos + 1);
                 }
 
                 return r;
@@ -474,16 +474,16 @@ namespace BellaVio
         }
 
         // Sets properties based on a message record.
-        private void set_properties(MessageRecord ip_node)
+        private void set_properties(MessageRecord record)
         {
             // Set the properties for ourselves.
-            IndexRecord[] rows = _Catalog.GetFile().GetRecipientTable().ReadIndexRecords(ip_node.GetFirstRef());
+            IndexRecord[] rows = _Catalog.GetFile().GetNodeReader().ReadIndexRecords(record.GetFirstRef());
             set_properties(rows);
 
             // Set the properties for our recipients.
-            if (ip_node.GetSecondRef().GetRawValue() != 0)
+            if (record.GetSecondRef().GetRawValue() != 0)
             {
-                MessageRecord[] recipient_nodes = _Catalog.GetFile().GetNodeIndex().ReadChildNodes(ip_node.GetSecondRef());
+                MessageRecord[] recipient_nodes = _Catalog.GetFile().GetNodeIndex().ReadChildNodes(record.GetSecondRef());
                 init_recipient_list(recipient_nodes);
             }
         }
@@ -492,7 +492,7 @@ namespace BellaVio
         private void set_properties(ulong node_id)
         {
             // Set the properties for ourselves.
-            IndexRecord[] rows = _Catalog.GetFile().GetRecipientTable().ReadIndexRecords(node_id);
+            IndexRecord[] rows = _Catalog.GetFile().GetNodeReader().ReadIndexRecords(node_id);
             set_properties(rows);
 
             // Set the properties for our recipients.
@@ -517,20 +517,20 @@ namespace BellaVio
                 // earlier recipient lists.
                 if (kind == 18)
                 {
-                    recipient_data = _Catalog.GetFile().GetRecipientTable().ReadNodeData(node);
+                    recipient_data = _Catalog.GetFile().GetNodeReader().ReadNodeData(node);
                     if (recipient_data != null)
                     {
                         reader = new PstValueReader(node, _Catalog.GetFile());
                         // The list is lazy: recipients are read each time Recipients is
                         // enumerated, not here.
-                        SetRecipients(PstValueReader.Enumerate<Recipient>(recipient_data, reader, new PstValueReader.EnumeratorFactory<Recipient>(set_properties)));
+                        SetRecipients(PstValueReader.Enumerate<Recipient>(recipient_data, reader, set_properties));
                     }
                 }
             }
         }
 
         // INTERNAL: Sets recipient properties from a row of the recipient table.
-        private Recipient set_properties(NodeData recipient_data, PageRecord page, byte[] xblock_raw, PstValueReader reader)
+        private Recipient set_properties(NodeData recipient_data, PageRecord page, byte[] cellExistence, PstValueReader reader)
         {
             Recipient r = new Recipient();
             foreach (BranchEntry entry in recipient_data.GetPrimary().GetBranches())
@@ -541,19 +541,19 @@ namespace BellaVio
                     case 0x39FF:
                         continue;
                     case 0x0C15:
-                        r.SetRecipientType((RecipientType)PstValueReader.ReadIfMatch<uint>(page.GetPayload(), entry, xblock_raw, new PstValueReader.ReaderFunc<uint>(reader.ReadUInt32)));
+                        r.SetRecipientType((RecipientType)PstValueReader.ReadIfMatch<uint>(page.GetPayload(), entry, cellExistence, reader.ReadUInt32));
                         continue;
                     case 0x3001:
-                        r.SetName(PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, xblock_raw, new PstValueReader.ReaderFunc<string>(reader.ReadText)));
+                        r.SetName(PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, cellExistence, reader.ReadText));
                         continue;
                     case 0x3002:
-                        r.ProtocolName = PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, xblock_raw, new PstValueReader.ReaderFunc<string>(reader.ReadText));
+                        r.ProtocolName = PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, cellExistence, reader.ReadText);
                         continue;
                     case 0x3003:
-                        r.ExchangeEmail = PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, xblock_raw, new PstValueReader.ReaderFunc<string>(reader.ReadText));
+                        r.ExchangeEmail = PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, cellExistence, reader.ReadText);
                         continue;
                     case 0x39FE:
-                        r.SmtpEmail = PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, xblock_raw, new PstValueReader.ReaderFunc<string>(reader.ReadText));
+                        r.SmtpEmail = PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, cellExistence, reader.ReadText);
                         continue;
                     // 0x3A00 is the only case that breaks out of the switch. Every other case
                     // continues, so only this key reaches the AccountNameRaw read below.
@@ -561,7 +561,7 @@ namespace BellaVio
                     default:
                         continue;
                 }
-                r.AccountNameRaw = PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, xblock_raw, new PstValueReader.ReaderFunc<string>(reader.ReadText));
+                r.AccountNameRaw = PstValueReader.ReadIfMatch<string>(page.GetPayload(), entry, cellExistence, reader.ReadText);
             }
             return r;
         }

@@ -16,43 +16,43 @@ namespace BellaVio
         // STATE VARS
         private Stream _PstFileStream;
         private bool _CloseStream;
-        private bool _IsIndexed;
-        private bool _IsDirty;
+        private bool _IsUnicode;
+        private bool _Is4KPage;
         private PstDataLoader _NodeIndex;
-        private NodeReader _RecipientTable;
+        private NodeReader _NodeReader;
         private FileContext _BlockReader;
         private IEnumerable<Folder> _Folders;
 
         // INTERNAL
 
-        // Gets the indexed state of the file.
-        internal bool IsIndexed()
+        // Gets whether the file is a Unicode store (an ANSI store otherwise).
+        internal bool IsUnicode()
         {
-            return _IsIndexed;
+            return _IsUnicode;
         }
 
-        // Sets the indexed state of the file.
-        internal void SetIndexed(bool value)
+        // Sets whether the file is a Unicode store.
+        internal void SetUnicode(bool value)
         {
-            _IsIndexed = value;
+            _IsUnicode = value;
         }
 
-        // Gets the dirty state of the file.
-        internal bool IsDirty()
+        // Gets whether the file has 4K pages (an OST).
+        internal bool Is4KPage()
         {
-            return _IsDirty;
+            return _Is4KPage;
         }
 
-        // Sets the dirty state of the file.
-        internal void SetDirty(bool value)
+        // Sets whether the file has 4K pages.
+        internal void Set4KPage(bool value)
         {
-            _IsDirty = value;
+            _Is4KPage = value;
         }
 
         internal PstDataLoader GetNodeIndex() { return this._NodeIndex; }
         private void SetNodeIndex(PstDataLoader value) { this._NodeIndex = value; }
-        internal NodeReader GetRecipientTable() { return this._RecipientTable; }
-        private void SetRecipientTable(NodeReader value) { this._RecipientTable = value; }
+        internal NodeReader GetNodeReader() { return this._NodeReader; }
+        private void SetNodeReader(NodeReader value) { this._NodeReader = value; }
         internal FileContext GetBlockReader() { return this._BlockReader; }
         private void SetBlockReader(FileContext value) { this._BlockReader = value; }
 
@@ -111,7 +111,7 @@ namespace BellaVio
             // These three must be created before OpenFile is called, because opening the folder
             // reads through them.
             this.SetNodeIndex(new PstDataLoader(this));
-            this.SetRecipientTable(new NodeReader(this));
+            this.SetNodeReader(new NodeReader(this));
             this.SetBlockReader(new FileContext(this));
             Folder f = this.GetBlockReader().OpenFolder(0x122UL);
 

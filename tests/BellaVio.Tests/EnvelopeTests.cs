@@ -150,7 +150,7 @@ public class EnvelopeTests
             Assert.Equal("RE: Hi", ByteHelper.ReadSubject(pst, Encoding.Unicode.GetBytes("\u0001\u0001RE: Hi\0")));
             Assert.Equal("", ByteHelper.ReadSubject(pst, Encoding.Unicode.GetBytes("\u0001\u0001\0")));
             Assert.Equal("Hi \u0001\u0001", ByteHelper.ReadSubject(pst, Encoding.Unicode.GetBytes("Hi \u0001\u0001")));
-            pst.SetIndexed(false);
+            pst.SetUnicode(false);
             Assert.Equal("Café", ByteHelper.ReadSubject(pst, new byte[] { 1, 1, (byte)'C', (byte)'a', (byte)'f', 0xE9, 0 }));
         }
     }
