@@ -208,13 +208,10 @@ internal sealed class ContentNode
 	private void Load()
 	{
 		IndexRecord[] records = context.GetFile().GetNodeReader().ReadIndexRecords(nodeId);
-		ParseProperties((System.Collections.Generic.IEnumerable<IndexRecord>)records);
+		ParseProperties(records);
 	}
 	public void ParseProperties(System.Collections.Generic.IEnumerable<IndexRecord> records)
 	{
-		System.IO.Stream bodyStream;
-		System.IO.Stream htmlStream;
-		System.IO.Stream rtfStream;
 		// Kinds that are not listed are ignored. A repeated kind overwrites the earlier value, so
 		// the last record wins.
 		foreach (IndexRecord record in records)
@@ -230,16 +227,13 @@ internal sealed class ContentNode
 				SetName(ByteHelper.ReadString(context.GetFile(), context.ReadBlock(nodeId, record.GetDataValue())));
 				break;
 			case 13792:
-				bodyStream = ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()));
-				SetBody(new ObjectRef(bodyStream));
+				SetBody(new ObjectRef(ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()))));
 				break;
 			case 13795:
-				htmlStream = ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()));
-				SetHtml(new ObjectRef(htmlStream));
+				SetHtml(new ObjectRef(ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()))));
 				break;
 			case 13799:
-				rtfStream = ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()));
-				SetRtf(new ObjectRef(rtfStream));
+				SetRtf(new ObjectRef(ByteHelper.ToStream(context.ReadBlock(nodeId, record.GetDataValue()))));
 				break;
 			case 26623:
 				// The record's data value is stored directly as the count, with no block read.
@@ -299,8 +293,7 @@ internal sealed class FileContext
 					for (; position < guidBytes.Length; position += 16)
 					{
 						System.Array.Copy(guidBytes, position, buffer, 0, 16);
-						System.Guid guid = new System.Guid(buffer);
-						Guids.Add(guid);
+						Guids.Add(new System.Guid(buffer));
 					}
 					continue;
 				}
@@ -333,18 +326,15 @@ internal sealed class FileContext
 	}
 	internal PageCatalog OpenNode(ulong nodeId)
 	{
-		PageCatalog catalog = new PageCatalog(nodeId, GetFile());
-		return catalog;
+		return new PageCatalog(nodeId, GetFile());
 	}
 	public BellaVio.Folder OpenFolder(ulong nodeId)
 	{
-		BellaVio.Folder folder = new BellaVio.Folder(nodeId, GetFile());
-		return folder;
+		return new BellaVio.Folder(nodeId, GetFile());
 	}
 	public ContentNode OpenItem(ulong nodeId)
 	{
-		ContentNode item = new ContentNode(nodeId, this);
-		return item;
+		return new ContentNode(nodeId, this);
 	}
 	public byte[] ReadBlock(MessageRecord message, uint blockId)
 	{
@@ -359,7 +349,7 @@ internal sealed class FileContext
 		}
 		else
 		{
-			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(message.GetSecondRef(), (ulong)blockId);
+			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(message.GetSecondRef(), blockId);
 			data = ByteHelper.JoinData(subBlocks);
 		}
 		return data;
@@ -367,8 +357,8 @@ internal sealed class FileContext
 	public byte[] ReadBlock(ulong nodeId, uint blockId)
 	{
 		byte[] data = null;
-		// IsHeapId decides whether the id is resolved against the node's own blocks with a FileOffset
-		// or looked up as a sub-node under the descriptor's parent.
+		// IsHeapId decides whether the id is resolved against the node's own blocks with a
+		// FileOffset or looked up as a sub-node under the descriptor's parent.
 		if (ByteHelper.IsHeapId(blockId))
 		{
 			FileOffset offset = new FileOffset(blockId);
@@ -378,7 +368,7 @@ internal sealed class FileContext
 		else
 		{
 			PstDescriptorEntry descriptor = GetFile().GetNodeIndex().FindNode(nodeId);
-			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(descriptor.GetParentId(), (ulong)blockId);
+			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(descriptor.GetParentId(), blockId);
 			data = ByteHelper.JoinData(subBlocks);
 		}
 		return data;
@@ -415,15 +405,9 @@ internal sealed class IndexEntry
 	}
 	public override string ToString()
 	{
-		string format = StringTable.GetString(-1747266375);
-		object[] args = new object[4];
-		args[0] = entryId.ToString(StringTable.GetString(-1747266542));
-		args[1] = flags;
 		// Uses the same 32768 offset as GetKey, so the text shows the key that IndexLookup is
 		// keyed on.
-		args[2] = (key + 32768).ToString(StringTable.GetString(-1747266542));
-		args[3] = IsActive();
-		return string.Format(format, args);
+		return string.Format(StringTable.GetString(-1747266375), entryId.ToString(StringTable.GetString(-1747266542)), flags, (key + 32768).ToString(StringTable.GetString(-1747266542)), IsActive());
 	}
 }
 internal sealed class MessageProperties
@@ -617,48 +601,28 @@ internal sealed class PstFileRegistry
 	private static readonly object syncRoot = new object();
 	public void Register(System.IO.Stream stream, BellaVio.PstFile file)
 	{
-		object lockObject;
-		System.Threading.Monitor.Enter(lockObject = syncRoot);
-		try
+		lock (syncRoot)
 		{
 			// Registering the same stream twice throws ArgumentException, and the lock is still
-			// released by finally.
+			// released.
 			files.Add(stream, file);
-		}
-		finally
-		{
-			System.Threading.Monitor.Exit(lockObject);
 		}
 	}
 	public BellaVio.PstFile Lookup(System.IO.Stream stream)
 	{
-		BellaVio.PstFile file;
-		object lockObject;
-		System.Threading.Monitor.Enter(lockObject = syncRoot);
-		try
+		lock (syncRoot)
 		{
 			// The indexer throws KeyNotFoundException for a stream that was never registered or
 			// was already removed.
-			file = files[stream];
+			return files[stream];
 		}
-		finally
-		{
-			System.Threading.Monitor.Exit(lockObject);
-		}
-		return file;
 	}
 	public void Unregister(System.IO.Stream stream)
 	{
-		object lockObject;
-		System.Threading.Monitor.Enter(lockObject = syncRoot);
-		try
+		lock (syncRoot)
 		{
 			// Removing a stream that is not present does nothing and does not throw.
 			files.Remove(stream);
-		}
-		finally
-		{
-			System.Threading.Monitor.Exit(lockObject);
 		}
 	}
 }
