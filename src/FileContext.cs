@@ -368,7 +368,7 @@ internal sealed class FileContext
 		else
 		{
 			PstDescriptorEntry descriptor = GetFile().GetNodeIndex().FindNode(nodeId);
-			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(descriptor.GetParentId(), blockId);
+			PstBlockStream[] subBlocks = GetFile().GetNodeIndex().ReadNodeBlocks(descriptor.GetSubnodeId(), blockId);
 			data = ByteHelper.JoinData(subBlocks);
 		}
 		return data;

@@ -181,10 +181,10 @@ internal sealed class LzssReader : IDisposable
 
 	private byte ReadFromDictionary()
 	{
-		byte pp = dictionary[readPosition];
+		byte value = dictionary[readPosition];
 		readPosition++;
 		readPosition %= 4096;
-		return pp;
+		return value;
 	}
 
 	public void Dispose()

@@ -125,7 +125,7 @@ internal sealed class NodeReader
 	private PageRecord[] ReadChildRecords(ulong nodeId, NodeDescriptor descriptor)
 	{
 		PstDescriptorEntry entry = GetFile().GetNodeIndex().FindNode(nodeId);
-		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeBlocks(entry.GetParentId(), (ulong)descriptor.GetTotal());
+		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeBlocks(entry.GetSubnodeId(), (ulong)descriptor.GetTotal());
 		return ReadRecords(descriptor, blocks);
 	}
 

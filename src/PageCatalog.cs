@@ -4,7 +4,7 @@ internal sealed class PageCatalog
 {
 	private BellaVio.PstFile file;
 	private ulong id;
-	private string name;
+	private string messageClass;
 
 	internal PageCatalog(ulong id, BellaVio.PstFile file)
 	{
@@ -37,14 +37,14 @@ internal sealed class PageCatalog
 
 
 
-	public string GetName()
+	public string GetMessageClass()
 	{
-		return name;
+		return messageClass;
 	}
 
-	private void SetName(string name)
+	private void SetMessageClass(string messageClass)
 	{
-		this.name = name;
+		this.messageClass = messageClass;
 	}
 
 
@@ -64,7 +64,7 @@ internal sealed class PageCatalog
 			ushort kind = current.GetKind();
 			if (kind == 26)
 			{
-				SetName(ReadString(current.GetDataValue()));
+				SetMessageClass(ReadString(current.GetDataValue()));
 			}
 		}
 	}

@@ -79,7 +79,7 @@ internal sealed class PstDataLoader
             for (int i = 0; i < nodeBTree.GetDescriptorEntries().Length; i++)
             {
                 PstDescriptorEntry leaf = nodeBTree.GetDescriptorEntries()[i];
-                if (nodeIdentifier == leaf.GetBlockIndex().GetValue())
+                if (nodeIdentifier == leaf.GetNodeId().GetValue())
                 {
                     return leaf;
                 }
@@ -169,7 +169,7 @@ internal sealed class PstDataLoader
         PstDescriptorEntry entry = this.FindNode(nodeIdentifier);
         if (entry != null)
         {
-            result = this.ReadNodeValues(entry.GetNodeIdValue(), NodeKind.DataTree);
+            result = this.ReadNodeValues(entry.GetDataId(), NodeKind.DataTree);
         }
         return result;
     }

@@ -29,26 +29,23 @@ internal sealed class PstDescriptorEntry
         parentNodeId = new NodeId(input);
     }
 
-    public NodeId GetBlockIndex()
+    public NodeId GetNodeId()
     {
         return nodeId;
     }
 
-    public PstBlockId GetNodeIdValue()
+    public PstBlockId GetDataId()
     {
         return dataId;
     }
 
-    /// <summary>
-    /// Returns the second block id read, not the parent node id.
-    /// </summary>
-    public PstBlockId GetParentId()
+    public PstBlockId GetSubnodeId()
     {
         return subId;
     }
 
     public override string ToString()
     {
-        return String.Format(StringTable.GetString(-1747259158), GetBlockIndex(), GetNodeIdValue());
+        return String.Format(StringTable.GetString(-1747259158), GetNodeId(), GetDataId());
     }
 }

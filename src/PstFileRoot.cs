@@ -88,7 +88,7 @@ internal sealed class PstFileRoot
         // Pages above level 0 hold child page entries; leaf pages are typed by the trailer.
         if (level > 0)
         {
-            ReadIntermediateButree(input);
+            ReadIntermediateBTree(input);
         }
         else
         {
@@ -98,7 +98,7 @@ internal sealed class PstFileRoot
                 ReadPageBTree(input);
                 break;
             case 0x80:
-                ReadIPb32(input);
+                ReadBlockBTree(input);
                 break;
             default:
                 // An unknown leaf page type aborts the whole read.
@@ -107,7 +107,7 @@ internal sealed class PstFileRoot
         }
     }
 
-    private void ReadIPb32(Stream input)
+    private void ReadBlockBTree(Stream input)
     {
         long basePos = input.Position;            
 
@@ -144,7 +144,7 @@ internal sealed class PstFileRoot
         }
     }
 
-    private void ReadIntermediateButree(Stream input)
+    private void ReadIntermediateBTree(Stream input)
     {
         long basePos = input.Position;            
 

@@ -149,7 +149,7 @@ internal static class TimeZoneTable
     private static void AddTimeZone(string displayName, string standardName, string daylightName, double offset)
     {
         // TimeSpan.FromHours turns fractional hours into minutes, e.g. -3.5 becomes -3 h 30 min.
-        znames.Add(displayName, TimeSpan.FromHours(offset));
+        zoneOffsets.Add(displayName, TimeSpan.FromHours(offset));
     }
 
     /// <summary>
@@ -159,9 +159,9 @@ internal static class TimeZoneTable
     public static TimeSpan? FindZoneOffset(string timeZone)
     {
         TimeSpan? result = null;
-        if (znames.ContainsKey(timeZone))
+        if (zoneOffsets.ContainsKey(timeZone))
         {
-            result = new TimeSpan?(znames[timeZone]);
+            result = new TimeSpan?(zoneOffsets[timeZone]);
         }
         return result;
     }
@@ -170,5 +170,5 @@ internal static class TimeZoneTable
     /// Declared after the static constructor but initialised before its body runs, so AddTimeZone
     /// always sees a dictionary.
     /// </summary>
-    private static readonly Dictionary<string, TimeSpan> znames = new Dictionary<string, TimeSpan>();
+    private static readonly Dictionary<string, TimeSpan> zoneOffsets = new Dictionary<string, TimeSpan>();
 }

@@ -91,7 +91,7 @@ namespace BellaVio
                 string messageClass;
                 foreach (PageCatalog mail in this.GetMailItems())
                 {
-                    messageClass = mail.GetName();
+                    messageClass = mail.GetMessageClass();
                     if (!this.mailsByKey.ContainsKey(messageClass))
                     {
                         this.mailsByKey.Add(messageClass, new List<PageCatalog>());

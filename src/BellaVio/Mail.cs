@@ -497,9 +497,9 @@ namespace BellaVio
 
             // Set the properties for our recipients.
             PstDescriptorEntry entry = _Catalog.GetFile().GetNodeIndex().FindNode(node_id);
-            if (entry.GetParentId().GetRawValue() != 0)
+            if (entry.GetSubnodeId().GetRawValue() != 0)
             {
-                MessageRecord[] recipient_nodes = _Catalog.GetFile().GetNodeIndex().ReadChildNodes(entry.GetParentId());
+                MessageRecord[] recipient_nodes = _Catalog.GetFile().GetNodeIndex().ReadChildNodes(entry.GetSubnodeId());
                 init_recipient_list(recipient_nodes);
             }
         }
