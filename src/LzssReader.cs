@@ -17,8 +17,8 @@ internal sealed class LzssReader : IDisposable
 
 	public LzssReader(byte[] data)
 	{
-		MemoryStream target1 = new MemoryStream(data);
-		Open(target1);
+		MemoryStream value = new MemoryStream(data);
+		Open(value);
 	}
 
 	public LzssReader(Stream stream)
@@ -38,9 +38,9 @@ internal sealed class LzssReader : IDisposable
 		return dataLength;
 	}
 
-	private void SetDataLength(uint target1)
+	private void SetDataLength(uint value)
 	{
-		dataLength = target1;
+		dataLength = value;
 	}
 
 	public uint GetPackedLength()
@@ -48,9 +48,9 @@ internal sealed class LzssReader : IDisposable
 		return packedLength;
 	}
 
-	private void SetPackedLength(uint target1)
+	private void SetPackedLength(uint value)
 	{
-		packedLength = target1;
+		packedLength = value;
 	}
 
 	public bool IsCompressed()
@@ -73,9 +73,9 @@ internal sealed class LzssReader : IDisposable
 		return checksum;
 	}
 
-	private void SetChecksum(uint target1)
+	private void SetChecksum(uint value)
 	{
-		checksum = target1;
+		checksum = value;
 	}
 
 	public string GetOutputText()
@@ -83,10 +83,10 @@ internal sealed class LzssReader : IDisposable
 		return System.Text.Encoding.ASCII.GetString(output);
 	}
 
-	private void Open(Stream target1)
+	private void Open(Stream source)
 	{
 		InitializeDictionary();
-		stream = target1;
+		stream = source;
 
 		SetDataLength(ByteHelper.ReadUInt32(stream));
 		SetPackedLength(ByteHelper.ReadUInt32(stream));

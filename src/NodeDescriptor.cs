@@ -10,7 +10,7 @@ internal sealed class NodeDescriptor
 
 	private FileOffset offset;
 
-	private uint total;
+	private uint rowMatrixId;
 
 	private uint reserved;
 
@@ -26,7 +26,7 @@ internal sealed class NodeDescriptor
 			strides[index] = ByteHelper.ReadUInt16(stream);
 		}
 		offset = new FileOffset(stream);
-		total = ByteHelper.ReadUInt32(stream);
+		rowMatrixId = ByteHelper.ReadUInt32(stream);
 		reserved = ByteHelper.ReadUInt32(stream);
 		branches = new BranchEntry[branchCount];
 		for (int index = 0; index < branches.Length; index++)
@@ -40,9 +40,9 @@ internal sealed class NodeDescriptor
 		return offset;
 	}
 
-	public uint GetTotal()
+	public uint GetRowMatrixId()
 	{
-		return total;
+		return rowMatrixId;
 	}
 
 	public BranchEntry[] GetBranches()

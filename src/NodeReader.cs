@@ -47,12 +47,12 @@ internal sealed class NodeReader
 		NodeData nodeData = new NodeData();
 		nodeData.SetPrimary(descriptor);
 
-		if (descriptor.GetTotal() != 0)
+		if (descriptor.GetRowMatrixId() != 0)
 		{
 			ReadPage(blocks, descriptor.GetOffset());
 
 
-			if (ByteHelper.GetNodeType(descriptor.GetTotal()) == 0)
+			if (ByteHelper.GetNodeType(descriptor.GetRowMatrixId()) == 0)
 			{
 
 
@@ -104,9 +104,9 @@ internal sealed class NodeReader
 		NodeData nodeData = new NodeData();
 		nodeData.SetPrimary(descriptor);
 
-		if (descriptor.GetTotal() != 0)
+		if (descriptor.GetRowMatrixId() != 0)
 		{
-			if (ByteHelper.GetNodeType(descriptor.GetTotal()) == 0)
+			if (ByteHelper.GetNodeType(descriptor.GetRowMatrixId()) == 0)
 			{
 				nodeData.SetSecondary(ReadInlineRecords(blocks, descriptor));
 			}
@@ -125,7 +125,7 @@ internal sealed class NodeReader
 	private PageRecord[] ReadChildRecords(ulong nodeId, NodeDescriptor descriptor)
 	{
 		PstDescriptorEntry entry = GetFile().GetNodeIndex().FindNode(nodeId);
-		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeBlocks(entry.GetSubnodeId(), (ulong)descriptor.GetTotal());
+		PstBlockStream[] blocks = GetFile().GetNodeIndex().ReadNodeBlocks(entry.GetSubnodeId(), descriptor.GetRowMatrixId());
 		return ReadRecords(descriptor, blocks);
 	}
 
@@ -159,7 +159,7 @@ internal sealed class NodeReader
 	private PageRecord[] ReadInlineRecords(PstBlockStream[] blocks, NodeDescriptor descriptor)
 	{
 
-        byte[] data = ReadBlockData(blocks, new FileOffset(descriptor.GetTotal()));
+        byte[] data = ReadBlockData(blocks, new FileOffset(descriptor.GetRowMatrixId()));
         Stream stream = ByteHelper.ToStream(data);
 
 	    int stride = descriptor.GetStrides()[3];
