@@ -116,7 +116,7 @@ public class EnvelopeTests
             Assert.Equal(EmailProtocolType.Exchange, mail.SendEmailProtocol);
             Assert.Equal("smtp@example.com", mail.SenderEmailSmtp);
             Assert.Equal("/o=Org/ou=Site/cn=Recipients/cn=jdoe", mail.SenderEmailExchange);
-            Assert.Equal("cn=jdoe", mail.SenderAccountName); // the rule: all after the last '/'
+            Assert.Equal("cn=jdoe", mail.SenderAccountName); // everything after the last '/'
             Set(mail, "_SenderEmailSmtp", "");
             Assert.Equal("epfromer@gmail.com", mail.SenderEmailSmtp); // From: Ed <epfromer@gmail.com>
             Set(mail, "_TransportHeader", null);
